@@ -1,0 +1,3 @@
+public class Vo_Script_Event
+{
+}

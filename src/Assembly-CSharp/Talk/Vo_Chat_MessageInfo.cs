@@ -1,0 +1,14 @@
+public class Vo_Chat_MessageInfo
+{
+    public string who;
+
+    public string ico;
+
+    public string name;
+
+    public string content;
+
+    public long messTime;
+
+    public string male;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MyTweenPosition : TweenPosition {
+	public int my_Num;
+}

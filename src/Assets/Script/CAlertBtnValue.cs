@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CAlertBtnValue : MonoBehaviour
+{
+	public ENUMBTNVALUE btnValue;
+}

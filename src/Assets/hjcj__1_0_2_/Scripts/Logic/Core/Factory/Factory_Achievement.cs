@@ -1,0 +1,5 @@
+public class Factory_Achievement : Factory_Base
+{
+    public Factory_Achievement()
+    { }
+}

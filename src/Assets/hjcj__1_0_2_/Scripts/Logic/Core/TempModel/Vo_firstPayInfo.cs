@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Vo_firstPayInfo : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

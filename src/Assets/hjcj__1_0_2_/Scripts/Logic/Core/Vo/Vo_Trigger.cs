@@ -1,0 +1,7 @@
+public class Vo_Trigger : Vo_Vector3
+{
+    public Vo_Trigger()
+    {
+        id = "O_T";
+    }
+}

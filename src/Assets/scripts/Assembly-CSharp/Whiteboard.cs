@@ -1,0 +1,4 @@
+public class Whiteboard
+{
+    public static string currRoadTypeName;
+}

@@ -1,0 +1,6 @@
+public class Vo_Medal : Vo_Base
+{
+    public Vo_Medal()
+        : base()
+    { }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the PlayMaker visual state machine plug-in: PlayMakerFSM.SendEvent and Fsm.Event keep the last event sent and log it.
+using UnityEngine;
+
+public class PlayMakerFSM : MonoBehaviour
+{
+	HutongGames.PlayMaker.Fsm fsm;
+
+	public HutongGames.PlayMaker.Fsm Fsm { get { return fsm ?? (fsm = new HutongGames.PlayMaker.Fsm(this)); } }
+
+	public void SendEvent(string eventName) { Fsm.Event(eventName); }
+}
+
+namespace HutongGames.PlayMaker
+{
+	public class Fsm
+	{
+		readonly PlayMakerFSM owner;
+		internal Fsm(PlayMakerFSM owner) { this.owner = owner; }
+
+		public string LastEvent { get; private set; }
+
+		public void Event(string eventName)
+		{
+			LastEvent = eventName;
+			Debug.Log("PlayMakerFSM " + owner.name + ": event " + eventName);
+		}
+	}
+}

@@ -1,0 +1,103 @@
+// Stand-in for UnityEngine.Quaternion (Unity engine is not available here).
+using System;
+
+namespace UnityEngine
+{
+	public struct Quaternion
+	{
+		public float x, y, z, w;
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			axis = axis.normalized; double h = angle * Mathf.Deg2Rad * 0.5; float s = (float)Math.Sin(h);
+			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
+		}
+		// Unity order: around z, then x, then y.
+		public static Quaternion Euler(float ex, float ey, float ez) =>
+			AngleAxis(ey, Vector3.up) * AngleAxis(ex, Vector3.right) * AngleAxis(ez, Vector3.forward);
+		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float m12 = 2 * (y * z - w * x), ex, ey, ez;
+				if (Math.Abs(m12) < 0.99999f)
+				{
+					ex = (float)Math.Asin(-m12);
+					ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+					ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+				}
+				else
+				{
+					ex = m12 < 0 ? Mathf.PI / 2 : -Mathf.PI / 2;
+					ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
+					ez = 0;
+				}
+				return new Vector3(Norm(ex * Mathf.Rad2Deg), Norm(ey * Mathf.Rad2Deg), Norm(ez * Mathf.Rad2Deg));
+			}
+			set { this = Euler(value); }
+		}
+		static float Norm(float a) { a %= 360; if (a < 0) a += 360; return a >= 359.9999f || a == 0 ? 0f : a; }
+
+		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		public static Quaternion Inverse(Quaternion q) { float n = Dot(q, q); return n < 1e-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
+		public static float Angle(Quaternion a, Quaternion b) { float d = Math.Min(Math.Abs(Dot(a, b)), 1f); return d > 0.999999f ? 0 : (float)(Math.Acos(d) * 2 * Mathf.Rad2Deg); }
+		Quaternion Normalized() { float n = (float)Math.Sqrt(Dot(this, this)); return n < 1e-6f ? identity : new Quaternion(x / n, y / n, z / n, w / n); }
+
+		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
+		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		{
+			Vector3 f = forward.normalized; if (f.sqrMagnitude < 1e-10f) return identity;
+			Vector3 r = Vector3.Cross(up, f).normalized;
+			if (r.sqrMagnitude < 1e-10f) r = Vector3.Cross(Math.Abs(f.y) < 0.9f ? Vector3.up : Vector3.forward, f).normalized;
+			Vector3 u = Vector3.Cross(f, r);
+			// rotation matrix columns r, u, f
+			float m00 = r.x, m01 = u.x, m02 = f.x, m10 = r.y, m11 = u.y, m12 = f.y, m20 = r.z, m21 = u.z, m22 = f.z, tr = m00 + m11 + m22;
+			Quaternion q;
+			if (tr > 0) { float s = (float)Math.Sqrt(tr + 1) * 2; q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s); }
+			else if (m00 > m11 && m00 > m22) { float s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2; q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s); }
+			else if (m11 > m22) { float s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2; q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s); }
+			else { float s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
+			return q.Normalized();
+		}
+		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		{
+			Vector3 axis = Vector3.Cross(from, to);
+			if (axis.sqrMagnitude < 1e-10f) axis = Math.Abs(from.x) < 0.9f ? Vector3.Cross(from, Vector3.right) : Vector3.Cross(from, Vector3.up);
+			return AngleAxis(Vector3.Angle(from, to), axis);
+		}
+
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp01(t); if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+			return new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).Normalized();
+		}
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp01(t); float d = Dot(a, b);
+			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
+			if (d > 0.9995f) return Lerp(a, b, t);
+			double th = Math.Acos(d), s = Math.Sin(th); float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
+			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
+		}
+
+		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+			a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+			a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			Vector3 u = new Vector3(q.x, q.y, q.z), t = Vector3.Cross(u, v) * 2;
+			return v + t * q.w + Vector3.Cross(u, t);
+		}
+		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
+		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
+		public override bool Equals(object o) => o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w;
+		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
+		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
+	}
+}

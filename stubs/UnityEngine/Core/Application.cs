@@ -5,9 +5,9 @@ using System.IO;
 namespace UnityEngine
 {
 	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-	public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10 }
 
 	public static class Application
 	{
@@ -32,8 +32,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage => SystemLanguage.Chinese;
 		public static bool isPlaying => true;
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 
 		public static void RegisterLogCallback(LogCallback handler) => s_logCallback = handler;
 		internal static void Engine_Log(string condition, string stackTrace, LogType type)

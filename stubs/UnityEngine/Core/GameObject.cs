@@ -156,12 +156,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (var go in Engine.SceneObjects()) if (go.tag == tag) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.SceneObjects().FindAll(go => go.tag == tag).ToArray();
+		public static GameObject FindWithTag(string tag) => Engine.SceneObjects().Find(go => go.tag == tag);
 	}
 }

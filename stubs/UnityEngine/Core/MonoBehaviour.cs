@@ -25,7 +25,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_awoken, m_enableCalled, m_started;
-		public bool useGUILayout { get; set; } = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -46,7 +45,5 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 		public bool IsInvoking() => Engine.IsInvoking(this, null);
 		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-
-		public static void print(object message) => Debug.Log(message);
 	}
 }

@@ -123,7 +123,7 @@ namespace UnityEngine
 		readonly Dictionary<string, byte[]> m_entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 		readonly Dictionary<string, Object> m_loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
+		internal static AssetBundle FromZip(byte[] binary)
 		{
 			var b = new AssetBundle();
 			using (var zip = new ZipArchive(new MemoryStream(binary), ZipArchiveMode.Read))
@@ -138,19 +138,12 @@ namespace UnityEngine
 			return b;
 		}
 
-		public bool Contains(string name) => m_entries.ContainsKey(name);
 		public Object Load(string name) => Load(name, typeof(Object));
 		public Object Load(string name, Type type)
 		{
-			if (m_destroyed || !m_entries.TryGetValue(name, out var data)) return null;
+			if (!m_entries.TryGetValue(name, out var data)) return null;
 			if (!m_loaded.TryGetValue(name, out var o)) m_loaded[name] = o = new TextAsset(name, data);
 			return type.IsInstanceOfType(o) ? o : null;
-		}
-		public void Unload(bool unloadAllLoadedObjects)
-		{
-			if (unloadAllLoadedObjects) foreach (var o in m_loaded.Values) o.m_destroyed = true;
-			m_entries.Clear(); m_loaded.Clear();
-			m_destroyed = true;
 		}
 	}
 }

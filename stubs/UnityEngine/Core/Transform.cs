@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World = 0, Self = 1 }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform m_parent;
@@ -60,7 +58,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
 		public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
 		public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
-		public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
 		public Vector3 position
 		{
 			get => m_parent != null ? m_parent.TransformPoint(m_localPosition) : m_localPosition;
@@ -73,32 +70,25 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => m_parent != null ? Vector3.Scale(m_parent.lossyScale, m_localScale) : m_localScale;
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+		public Vector3 forward => rotation * Vector3.forward;
+		public Vector3 right => rotation * Vector3.right;
+		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 q = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);
 			return m_parent != null ? m_parent.TransformPoint(q) : q;
 		}
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 q = Quaternion.Inverse(m_localRotation) * ((m_parent != null ? m_parent.InverseTransformPoint(p) : p) - m_localPosition);
 			return new Vector3(Div(q.x, m_localScale.x), Div(q.y, m_localScale.y), Div(q.z, m_localScale.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-		public void Translate(Vector3 v, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(v) : v;
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self) m_localRotation = m_localRotation * Quaternion.Euler(euler);
-			else rotation = Quaternion.Euler(euler) * rotation;
-		}
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
+		// Both in the object's own space, as Unity's default.
+		public void Translate(Vector3 v) => position += TransformDirection(v);
+		public void Rotate(float x, float y, float z) => m_localRotation = m_localRotation * Quaternion.Euler(x, y, z);
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
 		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);

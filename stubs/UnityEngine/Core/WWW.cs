@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW / WWWForm: real HTTP GET/POST on a background task (Unity engine is not available here).
+// Stand-in for UnityEngine.WWW / WWWForm: real HTTP GET/POST on a background task, forms url-encoded (Unity engine is not available here).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		static readonly HttpClient s_http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task m_task;
@@ -21,7 +21,6 @@ namespace UnityEngine
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
 			this.url = url;
@@ -65,48 +64,28 @@ namespace UnityEngine
 			get
 			{
 				if (m_bundle == null && m_done && m_error == null)
-					try { m_bundle = AssetBundle.CreateFromMemoryImmediate(m_bytes); }
+					try { m_bundle = AssetBundle.FromZip(m_bytes); }
 					catch (InvalidDataException e) { Debug.LogError("WWW.assetBundle: " + url + " is not a bundle: " + e.Message); }
 				return m_bundle;
 			}
 		}
-		public void Dispose() { }
 		internal void Engine_Wait() => m_task.Wait(TimeSpan.FromSeconds(35));
 	}
 
 	public sealed class WWWForm
 	{
 		readonly List<KeyValuePair<string, string>> m_fields = new List<KeyValuePair<string, string>>();
-		readonly List<(string name, byte[] data, string file, string mime)> m_files = new List<(string, byte[], string, string)>();
-		readonly string m_boundary = "----WWWForm" + Guid.NewGuid().ToString("N");
 
 		public void AddField(string fieldName, string value) => m_fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) =>
-			m_files.Add((fieldName, contents, fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
 
-		public Hashtable headers => new Hashtable { ["Content-Type"] = m_files.Count == 0 ? "application/x-www-form-urlencoded" : "multipart/form-data; boundary=" + m_boundary };
+		public Hashtable headers => new Hashtable { ["Content-Type"] = "application/x-www-form-urlencoded" };
 		public byte[] data
 		{
 			get
 			{
-				if (m_files.Count == 0)
-				{
-					var sb = new StringBuilder();
-					foreach (var f in m_fields) sb.Append(sb.Length > 0 ? "&" : "").Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value));
-					return Encoding.UTF8.GetBytes(sb.ToString());
-				}
-				var ms = new MemoryStream();
-				void W(string s) { var b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
-				foreach (var f in m_fields) W("--" + m_boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-				foreach (var f in m_files)
-				{
-					W("--" + m_boundary + "\r\nContent-Disposition: form-data; name=\"" + f.name + "\"; filename=\"" + f.file + "\"\r\nContent-Type: " + f.mime + "\r\n\r\n");
-					ms.Write(f.data, 0, f.data.Length);
-					W("\r\n");
-				}
-				W("--" + m_boundary + "--\r\n");
-				return ms.ToArray();
+				var sb = new StringBuilder();
+				foreach (var f in m_fields) sb.Append(sb.Length > 0 ? "&" : "").Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value));
+				return Encoding.UTF8.GetBytes(sb.ToString());
 			}
 		}
 	}

@@ -35,4 +35,7 @@ public class Vo_Task:Vo_Base
            this.valueOnEnable = valueOnEnable;
            isEnable = true;
        }
+
+       public override Vo_Base clone() { Vo_Task vo = new Vo_Task(); DevTools.copy(this, vo); return vo; }
+       public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

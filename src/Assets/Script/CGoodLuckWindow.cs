@@ -102,7 +102,7 @@ public class CGoodLuckWindow : CWindow
         }, (www) =>
         {
             Logcat.LogError("failed");
-        });
+        }, false, 0);
     }
 
     IEnumerator SendLuckPhoneNumber(string strNum)
@@ -123,6 +123,6 @@ public class CGoodLuckWindow : CWindow
         }, (www) =>
         {
             Logcat.LogError("failed");
-        });
+        }, false, 0);
     }
 }

@@ -165,7 +165,7 @@ public class CFriendsTopListWindow : CWindow {
 				CWindowManager.EnableWindow(ENUMWINDOWID.Win_TeQuan, this.gameObject);
 			}else{
 				CStoreMainWindow storeWin = (CStoreMainWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, this.gameObject);
-				storeWin.open(ENUMBTNVALUE.BTN_2);
+				storeWin.open(ENUMBTNVALUE.BTN_2, null);
 			}
 			break;
 		case ENUMBTNVALUE.BTN_4:

@@ -36,4 +36,7 @@ public class Vo_CallBackChange : Vo_Base
     public Vo_CallBackChange()
         :base()
     { }
+
+    public override Vo_Base clone() { Vo_CallBackChange vo = new Vo_CallBackChange(); DevTools.copy(this, vo); return vo; }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

@@ -17,4 +17,7 @@ public class Vo_CallBackList : Vo_Base
     public Vo_CallBackList()
         : base()
     { }
+
+    public override Vo_Base clone() { Vo_CallBackList vo = new Vo_CallBackList(); DevTools.copy(this, vo); return vo; }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

@@ -25,4 +25,7 @@ public class Vo_ChestReward: Vo_Base
         voCR.count_ = count_;
         return voCR;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

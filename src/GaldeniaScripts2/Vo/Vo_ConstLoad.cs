@@ -183,4 +183,7 @@ public class Vo_ConstLoad: Vo_Base
 		voC.whisperConsumptionGem_=whisperConsumptionGem_;
 		return voC;
 	}
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

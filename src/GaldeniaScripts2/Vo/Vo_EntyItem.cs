@@ -19,4 +19,7 @@ public class Vo_EntyItem: Vo_Base
         DevTools.copy(this, voE);
         return voE;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

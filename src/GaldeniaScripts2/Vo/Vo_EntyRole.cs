@@ -61,4 +61,7 @@ public class Vo_EntyRole : Vo_Base
         DevTools.copy(this, voER);
         return voER;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

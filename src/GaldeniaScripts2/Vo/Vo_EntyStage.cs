@@ -31,4 +31,7 @@ public class Vo_EntyStage : Vo_Base
         DevTools.copy(this, voES);
         return voES;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

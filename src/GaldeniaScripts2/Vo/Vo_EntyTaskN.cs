@@ -33,4 +33,7 @@ public class Vo_EntyTaskN : Vo_Base
         DevTools.copy(this, voETN);
         return voETN;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

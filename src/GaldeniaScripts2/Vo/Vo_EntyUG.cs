@@ -79,4 +79,7 @@ using System.Collections;
             }
             return useTimesEU;
         }
+
+        public override Vo_Base clone() { return cloneVo(); }
+        public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

@@ -57,4 +57,7 @@ public class Vo_EntyVehicles : Vo_Base
         DevTools.copy(this, voEV);
         return voEV;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

@@ -32,4 +32,7 @@ public class Vo_Goddess: Vo_Base
             }
             return backItems;
         }
+
+        public override Vo_Base clone() { return cloneVo(); }
+        public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

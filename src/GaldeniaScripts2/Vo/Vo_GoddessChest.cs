@@ -14,4 +14,7 @@
             DevTools.copy(this, voGC);
             return voGC;
         }
+
+        public override Vo_Base clone() { return cloneVo(); }
+        public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

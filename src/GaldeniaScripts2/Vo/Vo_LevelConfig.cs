@@ -23,4 +23,7 @@
             voLevel.nLevelConsumptionNum_ = nLevelConsumptionNum_;
             return voLevel;
         }
+
+        public override Vo_Base clone() { return cloneVo(); }
+        public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

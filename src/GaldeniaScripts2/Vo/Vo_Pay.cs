@@ -59,4 +59,7 @@ using System;
             voRS.firstPayGiftCount_ = firstPayGiftCount_;
             return voRS;
         }
+
+        public override Vo_Base clone() { return cloneVo(); }
+        public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

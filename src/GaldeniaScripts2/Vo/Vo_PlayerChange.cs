@@ -14,4 +14,7 @@ using System.Collections.Generic;
         public Vo_PlayerChange()
             : base()
         { }
+
+        public override Vo_Base clone() { Vo_PlayerChange vo = new Vo_PlayerChange(); DevTools.copy(this, vo); return vo; }
+        public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
     }

@@ -68,7 +68,7 @@ public class MountController : MonoBehaviour
 		if (vo_CallBackChange.error.Count == 0)
 		{
 			ShowMount(vo_CallBackChange.result.currVId);
-			CPlayer.Instance.NotifyOnUpdateScore(enumChangedAttribute.Car, vo_CallBackChange);
+			CPlayer.Instance.NotifyOnUpdateScore(enumChangedAttribute.Car, vo_CallBackChange, null, null, false);
 			SoundManager.PlaySound("E7");
 			Analysisor.sendEvt("Event_playingWindow_UseCarrier_Success");
 		}
@@ -89,7 +89,7 @@ public class MountController : MonoBehaviour
 		if (vo_CallBackChange.error.Count == 0)
 		{
 			ShowMount(vo_CallBackChange.result.currVId);
-			CPlayer.Instance.NotifyOnUpdateScore(enumChangedAttribute.Car, vo_CallBackChange);
+			CPlayer.Instance.NotifyOnUpdateScore(enumChangedAttribute.Car, vo_CallBackChange, null, null, false);
 			SoundManager.PlaySound("E7");
 			Analysisor.sendEvt("Event_playingWindow_UseCarrier_Success");
 			NotifyOnUseMount();

@@ -17,7 +17,7 @@ public class COpenBoxWindow : CWindow
 
 	private Clock		clock;
 	
-	public CShowModel	m_CModelWindow;
+	public CRoleModelWindow	m_CModelWindow;
 	public CSurIconView[]	m_SurpassPlayerIcons;
 	public GameObject	m_ViewOnFromFdList;
 	public GameObject	m_ViewOnGetBox;
@@ -415,7 +415,7 @@ public class COpenBoxWindow : CWindow
 	public UIPanel panel_pay;
 	public UIPanel panel_free;
 	public UILabel m_txt_percent;
-	public CarInfoView viv;
+	public vehicleInfoView viv;
 	public UISprite icon_Star;
 	public UISprite icon_Star_End;
 	
@@ -432,7 +432,7 @@ public class COpenBoxWindow : CWindow
 		if(show)
 		{
 			Vo_Vehicles vv = Service.instance.f_getVehicle("ZJ_13");
-			viv.SetInfo(vv, null);
+			viv.SetInfo(vv, new Vo_EntyVehicles(vv.id));
 			if(isReflushPercent)
 			{
 				reflushPercent();

@@ -150,10 +150,10 @@ public class CLastWeekTopListWindow : CWindow
 		Vo_CallBackList cbl = Service.instance.p_getPlayerInfo();
 		
 		CFriendsTopListWindow fl = 
-			CWindowManager.EnableWindow(ENUMWINDOWID.Win_FriendTopList) as CFriendsTopListWindow;
+			CWindowManager.EnableWindow(ENUMWINDOWID.Win_FriendTopList, null) as CFriendsTopListWindow;
 		fl.initParam(cbl.voPlayerInfo.recentStage);
 
-		CWindowManager.DisableWindow(ENUMWINDOWID.Win_LastWeekTopList);
+		CWindowManager.DisableWindow(ENUMWINDOWID.Win_LastWeekTopList, null);
 	}
 	
 }

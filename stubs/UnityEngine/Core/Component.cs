@@ -8,6 +8,9 @@ namespace UnityEngine
 		internal GameObject m_go;
 		public GameObject gameObject => m_go;
 		public Transform transform => m_go?.transform;
+		public Rigidbody rigidbody => GetComponent<Rigidbody>();
+		public Animation animation => GetComponent<Animation>();
+		public Camera camera => GetComponent<Camera>();
 		public override string name { get => m_go != null ? m_go.name : base.name; set { if (m_go != null) m_go.name = value; else base.name = value; } }
 		public string tag { get => m_go.tag; set => m_go.tag = value; }
 		public bool CompareTag(string t) => m_go.tag == t;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class CGuideWindow_Item : CWindow
 {
-	public	CShowModel	item_modelWin;
+	public	CRoleModelWindow	item_modelWin;
 	public  UILabel		item_txt_name;
 	public  UILabel		item_txt_content;
 	public	CUIButton	item_btn_Close;

@@ -38,7 +38,7 @@ public class EverydayWindow:CWindow{
 
 	private Clock clock;
 
-	public CShowModel m_CModelWindow;
+	public CRoleModelWindow m_CModelWindow;
 
 	public CUIButton[] m_GiftTypes;
 
@@ -71,7 +71,7 @@ public class EverydayWindow:CWindow{
 	
 	public UILabel m_txt_Title4OpenBox;
 	public UILabel m_txt_percent;
-	public CarInfoView viv;
+	public vehicleInfoView viv;
 	public UISprite icon_Star;
 	public UISprite icon_Star_End;
 
@@ -173,14 +173,14 @@ public class EverydayWindow:CWindow{
 			case ENUMBTNVALUE.BTN_3:
 			{
 				CStoreMainWindow win = (CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, base.gameObject) as CStoreMainWindow);
-				win.open(ENUMBTNVALUE.BTN_2);
+				win.open(ENUMBTNVALUE.BTN_2, null);
 			}
 			break;
 
 			case ENUMBTNVALUE.BTN_4:
 			{
 				CStoreMainWindow win = (CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, base.gameObject) as CStoreMainWindow);
-				win.open(ENUMBTNVALUE.BTN_1);
+				win.open(ENUMBTNVALUE.BTN_1, null);
 			}
 			break;
 		}
@@ -441,7 +441,7 @@ public class EverydayWindow:CWindow{
 			CWindowManager.DisableAllWindow(base.gameObject);
 	
 			CStoreMainWindow win = (CWindowManager.EnableWindow( ENUMWINDOWID.Win_Store, base.gameObject ) as CStoreMainWindow);
-			win.open(ENUMBTNVALUE.BTN_2);
+			win.open(ENUMBTNVALUE.BTN_2, null);
 
 			return;
 		}
@@ -750,7 +750,7 @@ public class EverydayWindow:CWindow{
        	_vo.playerId = playerID;
 		_vo.topId = "0";
 		
-		Vo_RP_GetTops.setLocation( _vo );
+		Vo_RP_GetTops.setLocation( _vo, null );
 		
 		string theGZip_byte_json = JsonTooles.write (_vo);
 		
@@ -954,12 +954,12 @@ public class EverydayWindow:CWindow{
 					PicDler.instance.DlWithCache( surpassList[i].icon, surpassList[i].playerId + ".png",
 					                             (WWW www) => {
 						
-						StartCoroutine( PicDler.loadTexture( PicDler.instance.shader_face, m_SurpassPlayerIcons[iconIndex].m_IconTrans, www.texture, c_IconSize ) );
+						StartCoroutine( PicDler.loadTexture( PicDler.instance.shader_face, m_SurpassPlayerIcons[iconIndex].m_IconTrans, www.texture, c_IconSize, false ) );
 					} );
 				}
 				else
 				{
-					StartCoroutine( PicDler.loadTexture( PicDler.instance.shader_face, m_SurpassPlayerIcons[i].m_IconTrans, _isMale? CGame.instance.m_Txu_Male:CGame.instance.m_Txu_Female, c_IconSize ) );
+					StartCoroutine( PicDler.loadTexture( PicDler.instance.shader_face, m_SurpassPlayerIcons[i].m_IconTrans, _isMale? CGame.instance.m_Txu_Male:CGame.instance.m_Txu_Female, c_IconSize, false ) );
 				}
 			}
 			else
@@ -994,7 +994,7 @@ public class EverydayWindow:CWindow{
 		{
 			Vo_Vehicles vv = Service.instance.f_getVehicle("ZJ_13");
 							
-			viv.SetInfo(vv);
+			viv.SetInfo(vv, new Vo_EntyVehicles(vv.id));
 			
 			if(isReflushPercent)
 			{

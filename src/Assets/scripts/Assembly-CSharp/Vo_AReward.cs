@@ -22,4 +22,7 @@ public class Vo_AReward : Vo_Base
         vo.ar_num_ = ar_num_;
         return vo;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

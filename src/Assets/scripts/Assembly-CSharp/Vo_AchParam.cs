@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[Newtonsoft.Json.JsonObject(Newtonsoft.Json.MemberSerialization.OptIn)]
 public class Vo_AchParam : MonoBehaviour
 {
     void Start()

@@ -41,4 +41,7 @@ public class Vo_Activity : Vo_Base
         }
         return vo;
     }
+
+    public override Vo_Base clone() { return cloneVo(); }
+    public override Vo_Base clone2Info() { throw new System.Exception("clone2Info()未设置......"); }
 }

@@ -1230,10 +1230,10 @@ public class CPlayingWindow : CWindow {
 					m_CurrPkIndex = aimPker.index;
 					if (!string.IsNullOrEmpty(aimPker.icon)) {
 						PicDler.instance.DlWithCache(aimPker.icon, aimPker.playerId+".png", delegate(WWW www) {
-							StartCoroutine(PicDler.loadTexture(PicDler.instance.shader_face, icon_face, www.texture, new Vector2(50,50)));
+							StartCoroutine(PicDler.loadTexture(PicDler.instance.shader_face, icon_face, www.texture, new Vector2(50,50), false));
 						}); 
 					} else {
-						StartCoroutine(PicDler.loadTexture(PicDler.instance.shader_face, icon_face, bool.Parse(aimPker.male) ? CGame.instance.m_Txu_Male : CGame.instance.m_Txu_Female, new Vector2(50,50)));
+						StartCoroutine(PicDler.loadTexture(PicDler.instance.shader_face, icon_face, bool.Parse(aimPker.male) ? CGame.instance.m_Txu_Male : CGame.instance.m_Txu_Female, new Vector2(50,50), false));
 					}
 				}
 			} else { //超越

@@ -26,7 +26,7 @@ public class CarrierWindow : CWindow
     public UIGrid carrierList;																		///< 载具列表
     public GameObject carrierPrefab;																///< 每项一个载具
 
-    public CShowModel m_CRoleModelWindow;															///< 载具预览
+    public CRoleModelWindow m_CRoleModelWindow;															///< 载具预览
 
     public Transform modelBigShadow;																///< 投影大小调
 

@@ -79,7 +79,7 @@ public class CSubmitScoreWindow : CWindow
 
         Vo_Top<Vo_TopData>.setData(top, new Vo_TopData(Service.instance.p_getPlayerInfo().voPlayerInfo, vtd,Control_VIP.getDateTimeR()));
 
-        Vo_EntyLevel vel = Service.instance.f_getLevelConfig(vr.level);
+        Vo_LevelConfig vel = Service.instance.f_getLevelConfig(vr.level);
         string areaName = vel.name;
         Location_OSCB_Impl.GetLocation_Done getLocDone = delegate(Vo_Location loc)
         {

@@ -167,8 +167,8 @@ public class ServiceUnit_Item : ServiceUnit_Base
 
 		List<int> roundCrNum =new List<int>();
 		int totalRoundCrNum=0;
-		foreach(Vo_ChestReward cr in cr_origin){
-			int crNum=int.Parse((cr.probability*100).ToString());
+		foreach(Vo_ChestReward vo in cr_origin){
+			int crNum=int.Parse((vo.probability*100).ToString());
 			totalRoundCrNum+=crNum;
 			roundCrNum.Add(crNum);
 		}
@@ -195,8 +195,8 @@ public class ServiceUnit_Item : ServiceUnit_Base
 		
 		List<int> roundCrNum =new List<int>();
 		int totalRoundCrNum=0;
-		foreach(Vo_GoddessChest cr in cr_origin){
-			int crNum=int.Parse((cr.probability*100).ToString());
+		foreach(Vo_GoddessChest vo in cr_origin){
+			int crNum=int.Parse((vo.probability*100).ToString());
 			totalRoundCrNum+=crNum;
 			roundCrNum.Add(crNum);
 		}

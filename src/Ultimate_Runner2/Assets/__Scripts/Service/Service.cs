@@ -55,7 +55,7 @@ public class Service
     const int mc_MinRoadLength2Start = 0;
 
     List<float> scorePool4Batter = new List<float>();
-    public static int roadM = 0;
+    public static ENUMTestState roadM = 0;
     private bool road_dj12ToDj7 = false;
 
     private List<Vo_Road>[,] m_CurtRoadData = null;
@@ -410,12 +410,12 @@ public class Service
                             // 计算DJ_13的数量
                             int gemCount = act_act2_getGem();
                             int count = (int)System.Math.Round(gemCount * ar.ar_c_firstCharge);
-                            su_item.receiveItem(ar.ar_objId, count);
+                            su_item.receiveItem(ar.ar_objId, count, false);
                             cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(ar.ar_objId, count));
                             TG_Analysisor_android.td_onReward(count, "首充赠送:" + vo.id);
                             break;
                         case "DJ_12":
-                            su_player.addGold(ar.ar_num);
+                            su_player.addGold(ar.ar_num, false);
                             cbc.voPlayerChange.c_gold += ar.ar_num;
                             break;
                         case "DJ_24":
@@ -429,12 +429,12 @@ public class Service
                 {
                     if (ar.ar_unlock)
                     {
-                        su_vehicle.unlockVehicle(ar.ar_objId);
+                        su_vehicle.unlockVehicle(ar.ar_objId, false);
                         su_taskN.t_try2Done_ROrVOwn(false);
                     }
                     else if (ar.ar_num > 0)
                     {
-                        su_vehicle.setExperienceNum(ar.ar_objId, ar.ar_num);
+                        su_vehicle.setExperienceNum(ar.ar_objId, ar.ar_num, false);
                     }
                 }
             }
@@ -476,7 +476,7 @@ public class Service
                             case "DJ_13":
                                 int bck_count = UActivity.get_Activity_back_count(dt);
                                 int dj13 = (int)System.Math.Round(bck_count * ar.ar_c_consumption);
-                                su_item.receiveItem(ar.ar_objId, dj13);
+                                su_item.receiveItem(ar.ar_objId, dj13, false);
                                 cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(ar.ar_objId, dj13));
                                 break;
                             default:
@@ -563,7 +563,7 @@ public class Service
                 {
                     if (ar.ar_objId.Equals("DJ_13"))
                     {
-                        su_item.receiveItem(ar.ar_objId, ar.ar_num);
+                        su_item.receiveItem(ar.ar_objId, ar.ar_num, false);
                         cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(ar.ar_objId, ar.ar_num));
                     }
                 }
@@ -984,7 +984,7 @@ public class Service
             case "DJ_7":
             case "DJ_14":
             case "DJ_15":
-                su_item.receiveItem(voie.id, 1);
+                su_item.receiveItem(voie.id, 1, false);
                 break;
             case "DJ_22"://金币光环-增加持有的游戏币
                 int force_bonus = voie.force;
@@ -1794,7 +1794,7 @@ public class Service
             cbc.voPlayerChange.c_items.Add(new Vo_EntyItem("DJ_13", -1 * gem));
             if (vo.buyItemId.Equals("DJ_12"))
             {
-                su_player.addGold(number);
+                su_player.addGold(number, false);
             }
             else if (vo.buyItemId.Equals("DJ_28"))
             {
@@ -1802,7 +1802,7 @@ public class Service
             }
             else
             {
-                Vo_EntyItem vee_Item = su_item.receiveItem(vo.buyItemId, number);
+                Vo_EntyItem vee_Item = su_item.receiveItem(vo.buyItemId, number, false);
                 cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(vee_Item.itemId, vee_Item.count));
                 if (vo.buyItemId == "DJ_13") { TG_Analysisor_android.td_onReward(number, "花钱购买" + vo.id); }
             }
@@ -2084,12 +2084,12 @@ public class Service
             {
                 if (vo.rwObjId.Equals("DJ_12"))
                 {
-                    su_player.addGold(vo.rwCount);
+                    su_player.addGold(vo.rwCount, false);
                     cbc.voPlayerChange.c_gold += vo.rwCount;
                 }
                 else
                 {
-                    su_item.receiveItem(vo.rwObjId, vo.rwCount);
+                    su_item.receiveItem(vo.rwObjId, vo.rwCount, false);
                     cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(vo.rwObjId, vo.rwCount));
                     if (vo.rwObjId == "DJ_13")
                     {
@@ -2101,12 +2101,12 @@ public class Service
             {
                 if (vo.rwUnlock)
                 {
-                    su_vehicle.unlockVehicle(vo.rwObjId);
+                    su_vehicle.unlockVehicle(vo.rwObjId, false);
                     su_taskN.t_try2Done_ROrVOwn(false);
                 }
                 else if (vo.rwCount > 0)
                 {
-                    su_vehicle.setExperienceNum(vo.rwObjId, vo.rwCount);
+                    su_vehicle.setExperienceNum(vo.rwObjId, vo.rwCount, false);
                 }
             }
         }
@@ -2161,7 +2161,7 @@ public class Service
             {
                 if (vo.rwObjId.Contains("DJ_") && (!vo.rwObjId.Equals("DJ_12")))
                 {
-                    su_item.receiveItem(vo.rwObjId, vo.rwCount);
+                    su_item.receiveItem(vo.rwObjId, vo.rwCount, false);
                     cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(vo.rwObjId, vo.rwCount));
                     cbc.noviceRewardList.Add(vo);
                 }
@@ -2171,9 +2171,9 @@ public class Service
                     string vId = null;
                     if (vov != null) { vId = vov.id; }
                     else { vId = su_vehicle.getVId_NH(); }
-                    su_vehicle.setExperienceNum(vId, vo.rwCount);
-                    su_vehicle.changeVehicle(vId);
-                    cbc.noviceRewardList.Add(new Vo_Reward(vId, vo.rwCount));
+                    su_vehicle.setExperienceNum(vId, vo.rwCount, false);
+                    su_vehicle.changeVehicle(vId, false);
+                    cbc.noviceRewardList.Add(new Vo_Reward(vId, vo.rwCount, vo.rwUnlock));
                     cbc.voPlayerChange.c_vehicleId = vId;
                 }
             }
@@ -2219,11 +2219,11 @@ public class Service
         Vo_Pay voP = f_getPay(payId);
         if (voP != null)
         {
-            su_item.receiveItem("DJ_13", voP.buyCount);
+            su_item.receiveItem("DJ_13", voP.buyCount, false);
             if (voP.giftItemId != null && voP.giftItemId.Length > 0 && voP.giftCount > 0)
             {
-                if (voP.giftItemId.Equals("DJ_12")) { su_player.addGold(voP.giftCount); }
-                else if (voP.giftItemId.Equals("DJ_13")) { su_item.receiveItem("DJ_13", voP.giftCount); }
+                if (voP.giftItemId.Equals("DJ_12")) { su_player.addGold(voP.giftCount, false); }
+                else if (voP.giftItemId.Equals("DJ_13")) { su_item.receiveItem("DJ_13", voP.giftCount, false); }
             }
             //首充相关
             su_player.setPayTimes(1);
@@ -2232,7 +2232,7 @@ public class Service
                 FirstPay.FirstPayCount(voP.buyCount);
                 if (voP.firstPayGiftItemId != null && voP.firstPayGiftItemId.Equals("DJ_13") && voP.firstPayGiftCount > 0)
                 {
-                    su_item.receiveItem("DJ_13", voP.firstPayGiftCount);
+                    su_item.receiveItem("DJ_13", voP.firstPayGiftCount, true);
                 }
             }
         }
@@ -2240,7 +2240,7 @@ public class Service
 
     public void pay_success(int count)
     {
-        su_item.receiveItem("DJ_13", count);
+        su_item.receiveItem("DJ_13", count, false);
         su_player.setPayTimes(1);
         if (su_player.getPayTimes() == 1)
         {
@@ -2309,7 +2309,7 @@ public class Service
             foreach (var vo in list)
             {
                 voPlayer.ownTaskNs.Add(new Vo_EntyTaskN(vo.id, 0, 0));
-                TG_Analysisor_android.td_OnMission(vo.id, TD_TaskCompleteState.ACCEPTED, string.Empty);
+                TG_Analysisor_android.td_OnMission(vo.id, (int)TD_TaskCompleteState.ACCEPTED, string.Empty);
             }
         }
     }
@@ -2898,11 +2898,11 @@ public class Service
             {
                 if (vor.rwObjId.Equals("DJ_12"))
                 {
-                    su_player.addGold(vor.rwCount);
+                    su_player.addGold(vor.rwCount, false);
                 }
                 else if (vor.rwObjId.Equals("DJ_13"))
                 {
-                    su_item.receiveItem(vor.rwObjId, vor.rwCount);
+                    su_item.receiveItem(vor.rwObjId, vor.rwCount, false);
                     TG_Analysisor_android.td_onReward(vor.rwCount, "评分奖励:" + vor.rwObjId);
                 }
             }
@@ -3213,7 +3213,7 @@ public class Service
             {
                 if (su_player.enoughGold(voi.gold))
                 {
-                    su_player.useGold(voi.gold);
+                    su_player.useGold(voi.gold, false);
                     Vo_TaskN vo_TaskN = su_taskN.t_try2Done_PropsBuy(false, itemId, 1);
                     if (vo_TaskN != null) { cbc.voPlayerChange.c_tasksChange.Add(vo_TaskN); }
                     su_item.receiveItem(voi.id, 1, true);
@@ -3323,7 +3323,7 @@ public class Service
         }
         else if (lotterySG < 55)
         {
-            su_item.receiveItem("DJ_27", 1);
+            su_item.receiveItem("DJ_27", 1, false);
             su_sgd.setPumpedIID("DJ_27");
         }
         else
@@ -3346,7 +3346,7 @@ public class Service
                 num = RamdonFactory.instance().getRandom(0, itemList.Count);
                 voSGP = itemList[num];
             }
-            su_item.receiveItem(voSGP.itemId, 1);
+            su_item.receiveItem(voSGP.itemId, 1, false);
             su_sgd.setPumpedIID(voSGP.itemId);
         }
     }
@@ -3457,21 +3457,21 @@ public class Service
             if (taskN.tr_objId != null)
             {
                 //生产-统计用：玩家完成次数
-                TG_Analysisor_android.td_OnMission(taskN.id, TD_TaskCompleteState.COMPLETED, string.Empty);
+                TG_Analysisor_android.td_OnMission(taskN.id, (int)TD_TaskCompleteState.COMPLETED, string.Empty);
                 if (taskN.tr_objId.Equals("DJ_12"))
                 {
-                    su_player.addGold(taskN.tr_count);
+                    su_player.addGold(taskN.tr_count, false);
                     cbc.voPlayerChange.c_gold += taskN.tr_count;
                 }
                 else if (taskN.tr_objId.Equals("DJ_13"))
                 {
-                    su_item.receiveItem(taskN.tr_objId, taskN.tr_count);
+                    su_item.receiveItem(taskN.tr_objId, taskN.tr_count, false);
                     cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(taskN.tr_objId, taskN.tr_count));
                     TG_Analysisor_android.td_onReward(taskN.tr_count, "完成任务:"+taskN.id);
                 }
                 else
                 {
-                    su_item.receiveItem(taskN.tr_objId, taskN.tr_count);
+                    su_item.receiveItem(taskN.tr_objId, taskN.tr_count, false);
                     cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(taskN.tr_objId, taskN.tr_count));
                 }
             }
@@ -3592,11 +3592,11 @@ public class Service
         {
             if (voR.experienceNum > 0)
             {
-                su_role.setExperienceNum(voR.roleId, -1);
+                su_role.setExperienceNum(voR.roleId, -1, true);
             }
             else
             {
-                su_role.changeRole("R_1");
+                su_role.changeRole("R_1", true);
                 cbc.error.Add("exception_2");
             }
         }
@@ -3664,7 +3664,7 @@ public class Service
         Vo_CallBackChange cbc = new Vo_CallBackChange();
         Vo_TemporaryData voTD = su_temData.getVoTD();
 
-        su_player.addGold(((int)System.Math.Round(voTD.gold)));
+        su_player.addGold(((int)System.Math.Round(voTD.gold)), false);
 
         //--otherItem--
         foreach (System.Collections.DictionaryEntry item in voTD.obtainItems)
@@ -3674,7 +3674,7 @@ public class Service
                voItem.itemId.Equals("DJ_10") || voItem.itemId.Equals("DJ_11") ||
                 voItem.itemId.Equals("DJ_13"))
             {
-                su_item.receiveItem(voItem.itemId, voItem.count);
+                su_item.receiveItem(voItem.itemId, voItem.count, false);
                 if (voItem.itemId.Equals("DJ_13"))
                 {
                     TG_Analysisor_android.td_onReward(voItem.count, "跑酷中捡到");
@@ -3687,12 +3687,12 @@ public class Service
             }
         }
 
-        su_stage.setS_BM_D(voTD.score, voTD.batterMax, CPlayer.Instance.z);
+        su_stage.setS_BM_D(voTD.score, voTD.batterMax, CPlayer.Instance.z, false);
         if (voTD.victory)
         {
             string retStage = (int.Parse(su_stage.getRPlayerStage()) + 1) + "";
-            su_stage.unlockStage(retStage);
-            su_player.setCompleteTrackTimes(1);
+            su_stage.unlockStage(retStage, false);
+            su_player.setCompleteTrackTimes(1, false);
         }
         Vo_TemporaryData temporaryData = su_temData.getVoTD();
         su_taskN.t_try2Done_RunOnDone(false, temporaryData);
@@ -4180,11 +4180,11 @@ public class Service
         {
             if (vo.rwObjId.Equals("DJ_12"))
             {
-                su_player.addGold(vo.rwCount);
+                su_player.addGold(vo.rwCount, false);
             }
             else
             {
-                su_item.receiveItem(vo.rwObjId, vo.rwCount);
+                su_item.receiveItem(vo.rwObjId, vo.rwCount, false);
                 if (vo.rwObjId.Equals("DJ_13"))
                 {
                     TG_Analysisor_android.td_onReward(vo.rwCount, "月卡");
@@ -4463,13 +4463,13 @@ public class Service
                 {
                     if (vor.rwObjId.Equals("DJ_12"))
                     {
-                        su_player.addGold(vor.rwCount);
+                        su_player.addGold(vor.rwCount, false);
                         cbc.voPlayerChange.c_gold = vor.rwCount;
                         cbc.vipRewardList.Add(vor);
                     }
                     else if (vor.rwObjId.Equals("DJ_13"))
                     {
-                        su_item.receiveItem(vor.rwObjId, vor.rwCount);
+                        su_item.receiveItem(vor.rwObjId, vor.rwCount, false);
                         cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(vor.rwObjId, vor.rwCount));
                         cbc.vipRewardList.Add(vor);
                         TG_Analysisor_android.td_onReward(vor.rwCount, "VIP特供");
@@ -4485,7 +4485,7 @@ public class Service
                                 {
                                     int num = RamdonFactory.instance().getRandom(0, roleIds.Count);
                                     string rid = roleIds[num];
-                                    su_role.setExperienceNum(rid, vor.rwCount);
+                                    su_role.setExperienceNum(rid, vor.rwCount, false);
                                     cbc.vipRewardList.Add(new Vo_Reward(rid, vor.rwCount,vor.rwUnlock));
                                 }
                             }
@@ -4864,7 +4864,7 @@ public class Service
         if (currVIdText != null)
         {
             Vo_EntyVehicles voev = su_vehicle.getPlayerVoEV(currVIdText);
-            if (voev != null && voev.isCanUse()) { su_vehicle.changeVehicle(currVIdText); }
+            if (voev != null && voev.isCanUse()) { su_vehicle.changeVehicle(currVIdText, false); }
             else { setCanUseV(); }
         }
         else { setCanUseV(); }
@@ -4878,9 +4878,9 @@ public class Service
             Vo_EntyVehicles voev_Can = su_vehicle.getCanUseV();
             if (voev_Can != null)
             {
-                su_vehicle.changeVehicle(voev_Can.id);
+                su_vehicle.changeVehicle(voev_Can.id, false);
             }
-            else { su_vehicle.changeVehicle(null); }
+            else { su_vehicle.changeVehicle(null, false); }
         }
     }
 

@@ -62,9 +62,27 @@ public class CRoleModelWindow : MonoBehaviour
         m_Shadow2.SetActive(!_rabbitF);
     }
 
-    public void SetModel(string mod_Id)
+    public GameObject SetModel(string mod_Id)
     {
         SetModel(mod_Id, false, Vector3.one);
+        return m_CurtModel;
+    }
+
+    public void spin(Vector3 r)
+    {
+        Ani_AutoRotation(r);
+    }
+
+    /// <summary>
+    /// 打开模型的触摸碰撞体：之后可拖动旋转角色（CModel）
+    /// </summary>
+    public void OpenTouchCollider4Role()
+    {
+        CModel _modelView = base.gameObject.GetComponentInChildren<CModel>();
+        if (null != _modelView && null != _modelView.GetComponent<BoxCollider>())
+        {
+            _modelView.GetComponent<BoxCollider>().enabled = true;
+        }
     }
 
     public void newPost()

@@ -20,7 +20,7 @@ public class CRoleInfoWindow : CWindow
     public UIScrollView m_DragPanel;                             //拖动的panel
     public CUIButton m_LevelUpBtn;                               //升级按钮
     public UnityEngine.GameObject m_LevelTop;                    //角色等级已满
-    public CShowModel m_ModelWindow;
+    public CRoleModelWindow m_ModelWindow;
     public CUIButton m_BuyBtn;//购买按钮
     public CUIButton m_BoughtBtn;//购买换绿色按钮
     public CUIButton weiGouMai;//购买之前

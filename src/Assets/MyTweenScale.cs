@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MyTweenScale : TweenScale {
+	public int my_Num;
+}

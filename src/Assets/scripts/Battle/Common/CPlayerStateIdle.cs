@@ -1,0 +1,10 @@
+using UnityEngine;
+
+//standing still, before a run
+public class CPlayerStateIdle : CPlayerState {
+
+	public override void stateEnter(){
+		base.stateEnter();
+		m_Player.StopMove();
+	}
+}

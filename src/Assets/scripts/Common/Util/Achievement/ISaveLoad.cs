@@ -1,0 +1,6 @@
+//本地存取
+public interface ISaveLoad
+{
+	bool load();
+	bool save();
+}

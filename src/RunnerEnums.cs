@@ -1,0 +1,18 @@
+//状态协程的停止信号
+public enum StopSignal
+{
+	DONT_STOP,
+	STOP,
+}
+
+//路径的名字(PathManager)
+public enum PathName
+{
+}
+
+//角色移动/跳跃状态
+public enum PlayerState
+{
+	normal,
+	dead,
+}

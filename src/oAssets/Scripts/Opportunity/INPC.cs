@@ -1,0 +1,4 @@
+//会动的NPC障碍物的标记
+public interface INPC
+{
+}

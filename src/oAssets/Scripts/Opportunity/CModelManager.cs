@@ -79,7 +79,8 @@ public class CModelManager
 
 	/// <summary>
 	/// 占位的prefab只列组件, 存不下引用和数值: 障碍物属性指向模型自身的碰撞器与触发器,
-	/// 障碍物之外(金币、道具、引导块、触发块)的碰撞器是穿过的触发器, 引导块的手势ID就是模型ID.
+	/// 障碍物之外(金币、道具、引导块、触发块)的碰撞器是穿过的触发器, 动画指向模型自身的Animation,
+	/// 载具的挂点是子节点mountPoint, 引导块的手势ID就是模型ID.
 	/// </summary>
 	static void BindModel(GameObject theModel, string theID)
 	{
@@ -96,6 +97,24 @@ public class CModelManager
 			if (null != attr.m_Collider)
 			{
 				attr.m_Collider.isTrigger = !(theID.StartsWith("YD_") || theID.StartsWith("LZ_") || theID.StartsWith("JZ_") || theID.StartsWith("ZD_") || theID.StartsWith("CS_"));
+			}
+		}
+		foreach (PlayerAnimation anim in theModel.GetComponentsInChildren<PlayerAnimation>(true))
+		{
+			if (null == anim.characterAnimation)
+			{
+				anim.characterAnimation = anim.GetComponent<Animation>();
+			}
+		}
+		foreach (Mount mount in theModel.GetComponentsInChildren<Mount>(true))
+		{
+			if (null == mount.mountAnimation)
+			{
+				mount.mountAnimation = mount.GetComponent<Animation>();
+			}
+			if (null == mount.mountPoint)
+			{
+				mount.mountPoint = mount.transform.Find("mountPoint");
 			}
 		}
 		foreach (CGuideItemCollider guide in theModel.GetComponentsInChildren<CGuideItemCollider>(true))

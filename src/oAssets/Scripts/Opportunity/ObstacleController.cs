@@ -8,7 +8,7 @@ public class ObstacleController : MonoBehaviour
     public float blockLength = 10f;     //one block of road data, 1 m a row
     public float startDistance = 10f;   //where the first block of a run starts, ahead of the runner
 
-    private float m_SpawnZ;
+    private float m_SpawnZ = float.MaxValue;    //nothing before the first run
     private bool m_Working;
 
     private static ObstacleController _instance;
@@ -38,10 +38,9 @@ public class ObstacleController : MonoBehaviour
         CPlayer.Instance.OnBeforeRun += OnBeforeRun;
     }
 
-    //a new run: the old road goes back to the pool, the new one starts in front of the runner
+    //a new run (its old road is back in the pool): the new one starts in front of the runner
     void OnBeforeRun()
     {
-        CGOPool.instance.DisableActiveObj();
         m_SpawnZ = CPlayer.Instance.transform.position.z + startDistance;
         m_Working = false;
     }

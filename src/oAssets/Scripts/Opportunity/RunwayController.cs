@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //the road controller (CGame.m_RoadController): the road under the runner, in the style of the current scene
-//(mp_RoadStyle, e.g. ST_1, from the road data); Run() lays it and it then goes along with the runner
+//(mp_RoadStyle, e.g. ST_1, from the road data); Run() lays it, and the obstacles on it (ObstacleController), and it goes along with the runner
 public class RunwayController : MonoBehaviour
 {
     public BoxCollider m_Ground;    //the road surface, its top at the track's height
@@ -47,6 +47,7 @@ public class RunwayController : MonoBehaviour
         }
         m_Running = true;
         FixedUpdate();
+        ObstacleController.Instance.enabled = true;
     }
 
     void FixedUpdate()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-//the run ended by a crash or the chaser: once the wipe-out is over the death is told (OnDie); a revive runs on
+//the run ended by a crash or the chaser (CGame sets it): once the wipe-out is over the death is told (OnDie); a revive runs on
 public class CPlayerStateDie : CPlayerState {
 
 	public float m_WipeOutTime = 2f;

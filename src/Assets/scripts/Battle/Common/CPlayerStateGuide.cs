@@ -5,16 +5,8 @@ public class CPlayerStateGuide : CPlayerState {
 
 	private InputMove m_Waiting = InputMove.none;
 
-	public override void stateEnter(){
-		base.stateEnter();
-		m_Player.OnWipeOut += OnDie;
-		m_Player.OnBeingArrested += OnDie;
-	}
-
 	public override void stateExit(){
 		m_Waiting = InputMove.none;
-		m_Player.OnWipeOut -= OnDie;
-		m_Player.OnBeingArrested -= OnDie;
 	}
 
 	public override void WaitForInput( InputMove theInput ){
@@ -38,9 +30,5 @@ public class CPlayerStateGuide : CPlayerState {
 		m_Player.ResumMoving();
 		m_Player.SetState( ENUMPLAYERSTATE.RUNNING );
 		m_Player.state.HandleMove( theInput );
-	}
-
-	void OnDie(){
-		m_Player.SetState( ENUMPLAYERSTATE.DIE );
 	}
 }

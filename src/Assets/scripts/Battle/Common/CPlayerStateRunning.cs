@@ -3,17 +3,6 @@ using UnityEngine;
 //running down the road: swipes change track, jump, roll; a double tap dashes
 public class CPlayerStateRunning : CPlayerState {
 
-	public override void stateEnter(){
-		base.stateEnter();
-		m_Player.OnWipeOut += OnDie;
-		m_Player.OnBeingArrested += OnDie;
-	}
-
-	public override void stateExit(){
-		m_Player.OnWipeOut -= OnDie;
-		m_Player.OnBeingArrested -= OnDie;
-	}
-
 	void Update(){
 		if( CameraController.Instance.CanMovePlayer ){
 			HandleMove( ReadInput() );
@@ -40,9 +29,5 @@ public class CPlayerStateRunning : CPlayerState {
 			m_Player.Dash();
 			break;
 		}
-	}
-
-	void OnDie(){
-		m_Player.SetState( ENUMPLAYERSTATE.DIE );
 	}
 }

@@ -44,8 +44,8 @@ public class CGame : MonoBehaviour
 		}
 
 		CPlayer player = CPlayer.Instance;
-		player.OnWipeOut += OnPlayerDie;
-		player.OnBeingArrested += OnPlayerDie;
+		player.OnWipeOut += OnPlayerCrash;
+		player.OnBeingArrested += OnPlayerCrash;
 		player.OnDie += OnPlayerDie;
 		player.OnVictory += OnPlayerVictory;
 	}
@@ -99,13 +99,12 @@ public class CGame : MonoBehaviour
 			CWindowManager.EnableWindow(ENUMWINDOWID.Win_ResumePlay, gObjSender);
 			break;
 		case EnumGameState.PlayDie:
-			CPlayer.Instance.StopMove();
-			CPlayer.Instance.SetState(CPlayerState.ENUMPLAYERSTATE.DIE);
 			if (null == m_PlayingParams.mp_VoChangeOnPlayerCollition)
 			{
 				m_PlayingParams.OnPlayerCollision(Service.instance.td_getRunData());
 			}
-			WaitThen(EnumGameState.WaittingRevive);
+			//死亡状态演完倒地后通知OnDie, 再等待复活界面
+			CPlayer.Instance.SetState(CPlayerState.ENUMPLAYERSTATE.DIE);
 			break;
 		case EnumGameState.WaittingRevive:
 			CWaittingReviveWindow reviveWin = (CWaittingReviveWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_WaittingRevive);
@@ -196,11 +195,24 @@ public class CGame : MonoBehaviour
 		m_WaittingSaveUI.ResetParameter();
 	}
 
-	void OnPlayerDie()
+	//撞死或被追上
+	void OnPlayerCrash()
 	{
 		if (EnumGameState.Running == state.state)
 		{
 			ChangeGameState(EnumGameState.PlayDie, gameObject);
+		}
+	}
+
+	void OnPlayerDie()
+	{
+		if (EnumGameState.PlayDie == state.state)
+		{
+			WaitThen(EnumGameState.WaittingRevive);
+		}
+		else
+		{
+			OnPlayerCrash();
 		}
 	}
 

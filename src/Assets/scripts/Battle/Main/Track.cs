@@ -27,8 +27,8 @@ public class Track : MonoBehaviour {
 		return transform.position.x + (trackIndex - (numberOfTracks - 1) * 0.5f) * trackSpacing;
 	}
 
-	//the point of the road at x across and z along it (on the road surface)
+	//the point of the road at x across and z along it, in the ground plane (CPlayer keeps its own height)
 	public Vector3 GetPosition(float x, float z){
-		return new Vector3(x, transform.position.y, transform.position.z + z);
+		return new Vector3(x, 0f, z);
 	}
 }

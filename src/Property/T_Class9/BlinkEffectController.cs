@@ -1,0 +1,54 @@
+using System.Collections;
+using UnityEngine;
+
+//an effect on the runner while an item (or the goddess) works: shown, blinking as the time runs out, hidden
+public class BlinkEffectController : MonoBehaviour
+{
+	public GameObject effect;
+
+	public float blinkSpace = 0.25f;
+
+	protected bool isActive;
+
+	protected void Show()
+	{
+		StopAllCoroutines();
+		isActive = true;
+		SetEffect(true);
+	}
+
+	protected void Hide()
+	{
+		StopAllCoroutines();
+		isActive = false;
+		SetEffect(false);
+	}
+
+	protected void Blink()
+	{
+		if (isActive)
+		{
+			StopAllCoroutines();
+			StartCoroutine(StartBlink());
+		}
+	}
+
+	private IEnumerator StartBlink()
+	{
+		bool show = true;
+		while (true)
+		{
+			show = !show;
+			SetEffect(show);
+			yield return new WaitForSeconds(blinkSpace);
+		}
+	}
+
+	private void SetEffect(bool show)
+	{
+		if ((bool)effect)
+		{
+			effect.SetActive(show);
+		}
+	}
+}

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 对象池: 路块与障碍物(含金币、道具、触发块)按类型缓存, 出了视野回收再用.
 /// </summary>
-public class CGOPool
+public class CGOPool : MonoBehaviour
 {
 	public enum EnumObjType
 	{
@@ -14,7 +14,6 @@ public class CGOPool
 
 	static CGOPool ms_Instance;
 
-	Transform m_Root;
 	Dictionary<string, Stack<GameObject>> m_FreeObjs = new Dictionary<string, Stack<GameObject>>();
 	Dictionary<GameObject, KeyValuePair<string, EnumObjType>> m_ActiveObjs = new Dictionary<GameObject, KeyValuePair<string, EnumObjType>>();
 
@@ -24,22 +23,15 @@ public class CGOPool
 		{
 			if (null == ms_Instance)
 			{
-				ms_Instance = new CGOPool();
+				ms_Instance = (CGOPool)FindObjectOfType(typeof(CGOPool)) ?? new GameObject("CGOPool").AddComponent<CGOPool>();
 			}
 			return ms_Instance;
 		}
 	}
 
-	Transform mp_Root
+	void Awake()
 	{
-		get
-		{
-			if (null == m_Root)
-			{
-				m_Root = new GameObject("CGOPool").transform;
-			}
-			return m_Root;
-		}
+		ms_Instance = this;
 	}
 
 	#region 预先缓存
@@ -101,7 +93,7 @@ public class CGOPool
 		}
 		m_ActiveObjs.Remove(go);
 		go.SetActive(false);
-		go.transform.parent = mp_Root;
+		go.transform.parent = transform;
 		m_FreeObjs[kind.Key].Push(go);
 	}
 
@@ -183,7 +175,7 @@ public class CGOPool
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab);
 		go.name = strType;
-		go.transform.parent = mp_Root;
+		go.transform.parent = transform;
 		go.SetActive(false);
 		return go;
 	}

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 模型管理: 启动时读入 Prefabs/GamePrefabs, 按ID(角色、载具、NPC、障碍物、道具、引导、路块)生成模型挂到父节点下.
 /// </summary>
-public class CModelManager
+public class CModelManager : MonoBehaviour
 {
 	public static Object[] loadObjs;
 
@@ -18,10 +18,15 @@ public class CModelManager
 		{
 			if (null == ms_Instance)
 			{
-				ms_Instance = new CModelManager();
+				ms_Instance = (CModelManager)FindObjectOfType(typeof(CModelManager)) ?? new GameObject("CModelManager").AddComponent<CModelManager>();
 			}
 			return ms_Instance;
 		}
+	}
+
+	void Awake()
+	{
+		ms_Instance = this;
 	}
 
 	public void Init()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 路块管理: 城市与乡村两种路块的模板(模型), 按场景类型从对象池取路块.
 /// </summary>
-public class CRoadBlockManager
+public class CRoadBlockManager : MonoBehaviour
 {
 	public const string s_CityRoad = "CityR";
 	public const string s_CountryRoad = "CountryR";
@@ -21,15 +21,22 @@ public class CRoadBlockManager
 		{
 			if (null == ms_Instance)
 			{
-				ms_Instance = new CRoadBlockManager();
+				ms_Instance = (CRoadBlockManager)FindObjectOfType(typeof(CRoadBlockManager)) ?? new GameObject("CRoadBlockManager").AddComponent<CRoadBlockManager>();
 			}
 			return ms_Instance;
 		}
 	}
 
+	void Awake()
+	{
+		ms_Instance = this;
+	}
+
 	public void InitRoadBlockContainer()
 	{
-		GameObject container = new GameObject("CRoadBlockManager");
+		//模板放在不激活的子节点下
+		GameObject container = new GameObject("RoadBlocks");
+		container.transform.parent = transform;
 		container.SetActive(false);
 		m_RoadBlockContainer.Clear();
 		foreach (string id in new string[] { s_CityRoad, s_CountryRoad })

@@ -113,10 +113,10 @@ public class CGame : MonoBehaviour
 			break;
 		case EnumGameState.PlayOver:
 			Time.timeScale = 1;
-			CWindowManager.DisableAllWindow(gObjSender);
-			CWindowManager.ClearStack();
 			Vo_CallBackChange voOver = Service.instance.td_settlement();
 			m_PlayingParams.OnPlayOver(voOver);
+			CWindowManager.DisableAllWindow(gObjSender);
+			CWindowManager.ClearStack();
 			CSubmitScoreWindow submitWin = (CSubmitScoreWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_SubmitScore, gObjSender);
 			submitWin.SubmitScore(voOver.voPlayerInfo, voOver.result);
 			break;
@@ -124,7 +124,7 @@ public class CGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 主界面: 排行榜(开跑入口)、底栏、顶栏(金币钻石)、返回键.
+	/// 主界面: 顶栏(金币钻石)、返回键、底栏、排行榜(开跑入口).
 	/// </summary>
 	void OpenMainWindows(GameObject gObjSender)
 	{
@@ -137,10 +137,10 @@ public class CGame : MonoBehaviour
 		topWin.mp_ShowGuiderewared = m_NoviceRun && !Service.instance.p_getPlayerInfo().voPlayerInfo.novice();
 		m_NoviceRun = false;
 
-		CWindowManager.EnableWindow(ENUMWINDOWID.Win_FriendTopList, gObjSender);
-		CWindowManager.EnableWindow(ENUMWINDOWID.Win_BeforeStart, gObjSender);
 		CWindowManager.EnableWindow(ENUMWINDOWID.Win_TopRight, gObjSender);
 		CWindowManager.EnableWindow(ENUMWINDOWID.Win_TopLeft, gObjSender);
+		CWindowManager.EnableWindow(ENUMWINDOWID.Win_BeforeStart, gObjSender);
+		CWindowManager.EnableWindow(ENUMWINDOWID.Win_FriendTopList, gObjSender);
 	}
 
 	void StartPlay(GameObject gObjSender)

@@ -60,6 +60,9 @@ static class View
 				Console.WriteLine("[" + mb.name + "]" + (id != null ? " " + id : ""));
 				Walk(mb.transform, mb.transform, true);
 			}
+		CPlayer runner = CPlayer.Instance; // on the road, out of the windows: the runner's state, lane (track 0 is the left one) and place
+		if (runner != null && runner.stateEnum != CPlayerState.ENUMPLAYERSTATE.IDLE)
+			Console.WriteLine("[runner] " + runner.stateEnum + " track " + runner.trackIndex + " x=" + runner.transform.position.x.ToString("0.0") + " y=" + runner.transform.position.y.ToString("0.0") + " z=" + runner.transform.position.z.ToString("0"));
 	}
 
 	static bool Clickable(GameObject go) =>
@@ -74,7 +77,7 @@ static class View
 		{
 			var texts = t.GetComponentsInChildren<UILabel>().Where(l => l.text.Length > 0).Select(l => l.text.Replace("\n", " "));
 			UIToggle tg = t.GetComponent<UIToggle>();
-			Console.WriteLine("  click " + PathOf(t) + (tg != null ? (tg.value ? " [on]" : " [off]") : "") + "  " + string.Join(" | ", texts));
+			Console.WriteLine("  click " + PathOf(t) + (tg != null ? (tg.value ? " [on]" : " [off]") : "") + (t.GetComponent<Collider>()?.enabled == false ? " [disabled]" : "") + "  " + string.Join(" | ", texts));
 			labels = false;
 		}
 		UILabel label = t.GetComponent<UILabel>();

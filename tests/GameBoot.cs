@@ -21,6 +21,7 @@ static class GameBoot
 		CWindowManager.m_WindowList.Clear();
 		CWindowManager.ClearStack();
 		CLoadingWindow.isLoadDone = false;
+		typeof(Service).GetField("s_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null); // as a new process: GameDoor makes it
 		Scene.Build();
 		for (int i = 0; i < 900 && !CLoadingWindow.isLoadDone; i++) Engine.Step(1f / 30f);
 		Run("wait 3");

@@ -102,11 +102,11 @@ public class CAddFriItem : MonoBehaviour {
         txt_share_2.text = str;
         if (vo.rewardId.Equals("DJ_13"))
         {
-            gem.name = "baoshi";
+            gem.spriteName = "baoshi";
         }
         else if (vo.rewardId.Equals("DJ_12"))
         {
-            gem.name = "DJ_12";
+            gem.spriteName = "DJ_12";
         }
         else {
             gem.gameObject.SetActive(false);

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIScrollView and UICenterOnChild (NGUI plug-in is not available here): a clipped list that can be centred on a child.
+// Stand-in for NGUI's UIScrollView and UICenterOnChild (NGUI plug-in is not available here): a clipped list that a finger drags and that can be centred on a child.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -6,6 +6,27 @@ public class UIScrollView : MonoBehaviour
 	public delegate void OnDragFinished ();
 
 	public OnDragFinished onDragFinished;
+	bool mDragged;
+
+	// A finger drawn over the list (NGUI's UIDragScrollView hands it on): the panel follows it; on release the list
+	// settles on the child nearest the middle (its UICenterOnChild) and onDragFinished is called.
+	void OnDrag (Vector2 delta)
+	{
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel == null) return;
+		transform.localPosition = transform.localPosition + new Vector3(delta.x, delta.y, 0f);
+		panel.clipOffset = panel.clipOffset - delta;
+		mDragged = true;
+	}
+
+	void OnPress (bool pressed)
+	{
+		if (pressed || !mDragged) return;
+		mDragged = false;
+		UICenterOnChild center = GetComponentInChildren<UICenterOnChild>();
+		if (center != null && center.enabled) center.Recenter();
+		if (onDragFinished != null) onDragFinished();
+	}
 }
 
 public class UICenterOnChild : MonoBehaviour

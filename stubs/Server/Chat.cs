@@ -9,11 +9,12 @@ namespace GameServerStandIn
 		static List<ChatInfo> chat;
 		static List<PrivateMess> pms;
 
+		// The last messages, newest first: the leaderboard shows the first as the latest line, the chat window sorts them by time.
 		static ListData<ChatInfo> PublicGet(ChatFromClient c)
 		{
 			Seen(c.playerId);
 			int n = c.chatSize > 0 ? c.chatSize : 10;
-			return new ListData<ChatInfo> { listData = chat.Skip(System.Math.Max(0, chat.Count - n)).ToList() };
+			return new ListData<ChatInfo> { listData = Enumerable.Reverse(chat).Take(n).ToList() };
 		}
 
 		static ListData<ChatInfo> PublicSend(ChatFromClient c)

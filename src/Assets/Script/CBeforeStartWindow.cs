@@ -33,8 +33,9 @@ public class CBeforeStartWindow : CWindow
 		switch(btn.m_BtnValue)
 		{
 		case ENUMBTNVALUE.BTN_3:	//活动挑战
-			CWindowManager.EnableWindow(ENUMWINDOWID.Win_Everyday, gameObject);
+			EverydayWindow daily = CWindowManager.EnableWindow(ENUMWINDOWID.Win_Everyday, gameObject) as EverydayWindow;
 			CWindowManager.EnableWindow(ENUMWINDOWID.Win_TopLeft, gameObject);
+			daily.show4Daliy();
 			break;
 		case ENUMBTNVALUE.BTN_2:
 			CStoreMainWindow window = (CStoreMainWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, gameObject);

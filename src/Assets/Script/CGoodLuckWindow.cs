@@ -18,6 +18,7 @@ public class CGoodLuckWindow : CWindow
         {
             return false;
         }
+        Init();
         return true;
     }
 

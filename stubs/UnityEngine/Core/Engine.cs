@@ -48,6 +48,7 @@ namespace UnityEngine
 			Time.smoothDeltaTime = Time.frameCount == 1 ? Time.deltaTime : Time.smoothDeltaTime + (Time.deltaTime - Time.smoothDeltaTime) * 0.2f;
 			Input.Engine_BeginFrame();
 			Loading = false;
+			Destroys(); // what was destroyed between frames (input, host commands) is gone before this frame's scripts run, as Unity's end of that frame
 			for (bool any = true; any;)
 			{
 				any = false;
@@ -61,6 +62,12 @@ namespace UnityEngine
 			RunInvokes();
 			Animation.Engine_Tick(Time.deltaTime);
 			Each("LateUpdate");
+			Each("OnGUI");
+			Destroys();
+		}
+
+		static void Destroys()
+		{
 			var due = s_destroys.FindAll(d => Time.time + Eps >= d.Value);
 			s_destroys.RemoveAll(d => Time.time + Eps >= d.Value);
 			foreach (var d in due) DestroyNow(d.Key);
@@ -80,6 +87,7 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = Time.smoothDeltaTime = Time.realtimeSinceStartup = 0;
 			Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
 			QuitRequested = false;
+			GUI.Engine_Typed = GUI.Engine_Pressed = null;
 			PlayerPrefs.Engine_Reset();
 			Application.Engine_Reset();
 			Resources.UnloadUnusedAssets();
@@ -195,6 +203,17 @@ namespace UnityEngine
 				s_methods[(type, name)] = m;
 			}
 			return m != null && (withArg || m.GetParameters().Length == 0) ? m : null;
+		}
+
+		// Of a message's overloads, the one that takes the value, as Unity picks (e.g. onPaySuccess(string) beside onPaySuccess(Vo)).
+		internal static MethodInfo FindMethod(Type type, string name, object value)
+		{
+			var m = FindMethod(type, name, true);
+			if (m == null || value == null || m.GetParameters().Length == 0 || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return m;
+			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (mi.Name == name && mi.GetParameters().Length == 1 && mi.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return mi;
+			return m;
 		}
 
 		// Exceptions from scripts are logged and the loop goes on, as in Unity.

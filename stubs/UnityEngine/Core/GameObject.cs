@@ -135,7 +135,7 @@ namespace UnityEngine
 			foreach (var c in m_comps.ToArray())
 				if (c is MonoBehaviour mb && !mb.m_destroyed)
 				{
-					var m = Engine.FindMethod(mb.GetType(), methodName, true);
+					var m = Engine.FindMethod(mb.GetType(), methodName, value);
 					if (m == null) continue;
 					any = true;
 					Engine.Call(mb, m, value);

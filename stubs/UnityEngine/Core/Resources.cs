@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -98,12 +99,32 @@ namespace UnityEngine
 						if (n.Length == 0) continue;
 						Type type = FindType(n);
 						if (type == null) Debug.LogError("Prefab " + file + ": unknown type " + n);
-						else if (type != typeof(Transform)) t.gameObject.AddComponent(type);
+						else if (type != typeof(Transform)) Serialized(t.gameObject.AddComponent(type), 0);
 					}
 				}
 				return root;
 			}
 			finally { Engine.s_loadingAsset = false; }
+		}
+
+		// As Unity's deserializer: no serialized field of a game script is null; serializable classes get an instance, arrays and lists are empty, strings "".
+		static void Serialized(object o, int depth)
+		{
+			for (Type t = o.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !f.IsPublic && !f.IsDefined(typeof(SerializeField)) || f.GetValue(o) != null) continue;
+					if (ft == typeof(string)) f.SetValue(o, "");
+					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+					else if (depth < 7 && ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.IsDefined(typeof(SerializableAttribute), false) && ft.Assembly.GetName().Name == "Assembly-CSharp" && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object v = Activator.CreateInstance(ft);
+						Serialized(v, depth + 1);
+						f.SetValue(o, v);
+					}
+				}
 		}
 
 		static Type FindType(string n)

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	// Every call is logged. Getters answer from the settings; results the phone sends back by
 	// UnitySendMessage go to the game's callback objects by SendMessage on the next frame.
-	// Payment always ends unpaid, social sign-in is never done.
+	// Payment always ends unpaid, social sign-in is never done; a share completes.
 	public static class AndroidActivity
 	{
 		public const string ClassName = "com.rallezo.fknpk.UnityPlayerNativeActivity";
@@ -22,7 +22,7 @@ namespace UnityEngine
 		// The dispatch table: Java method → what it answers (return value and/or callback).
 		// Calls not listed are only logged and answer nothing (setSN, sendEvt, td_*, detectConnected,
 		// saveNotifyInfo, tryPayAtStart, openLogin, Open_Tel, Sns_Bind, Sns_loginOut, sendSns2Ser,
-		// Sns_Share, Sns_Invite_360, setPlayerName, rename, get360NickName, Sns_PlatformInfo, getBalance…).
+		// Sns_Invite_360, setPlayerName, get360NickName, Sns_PlatformInfo, getBalance…).
 		static readonly Dictionary<string, Func<object[], object>> table = new Dictionary<string, Func<object[], object>>
 		{
 			["getServerIP"] = a => Server,
@@ -34,8 +34,11 @@ namespace UnityEngine
 			["startPay"] = a => Send(PayerCallback, "onPayFail", null),
 			["consume"] = a => Send(PayerCallback, "onPayFail", null),
 			["Sns_isOauth"] = a => Send(SocialCallback, "isOauthed", "0"),
-			// no position fix on this machine: the activity reports 0,0
-			["Sns_Location"] = a => Send(LocationCallback, "getLocation", "{\"longitude\":\"0\",\"latitude\":\"0\"}"),
+			// a share goes through and the phone answers with its platform; rename answers with the name it got
+			["Sns_Share"] = a => Send(SocialCallback, "shareDone", (string)a[0]),
+			["rename"] = a => Send(SocialCallback, "checkNameDone", (string)a[0]),
+			// the position fix: GAME_LOCATION "longitude,latitude" (0,0 when unset)
+			["Sns_Location"] = a => { string[] p = (Setting("GAME_LOCATION", "0,0") + ",0").Split(','); return Send(LocationCallback, "getLocation", "{\"longitude\":\"" + p[0].Trim() + "\",\"latitude\":\"" + p[1].Trim() + "\"}"); },
 		};
 
 		static readonly List<(string obj, string method, string arg)> outbox = new List<(string, string, string)>();

@@ -1,10 +1,12 @@
-// Stand-in for UnityEngine.GUI / GUILayout / GUILayoutOption / GUIText / Gizmos: immediate-mode GUI and gizmos draw nothing, so no button is ever pressed (Unity engine is not available here).
+// Stand-in for UnityEngine.GUI / GUILayout / GUILayoutOption / GUIText / Gizmos: immediate-mode GUI draws nothing; its text field and buttons take what the host types and presses (Unity engine is not available here).
 namespace UnityEngine
 {
 	public static class GUI
 	{
-		public static bool Button(Rect position, string text) => false;
-		public static string TextField(Rect position, string text) => text;
+		// Fed by the host: text typed into the next TextField drawn, the caption of the Button to press.
+		public static string Engine_Typed, Engine_Pressed;
+		public static bool Button(Rect position, string text) { if (text != Engine_Pressed) return false; Engine_Pressed = null; return true; }
+		public static string TextField(Rect position, string text) { string t = Engine_Typed ?? text; Engine_Typed = null; return t; }
 	}
 
 	public class GUILayoutOption { internal GUILayoutOption() { } }

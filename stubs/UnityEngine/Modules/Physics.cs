@@ -70,6 +70,14 @@ namespace UnityEngine
 				if (c != this && !c.isTrigger && c.Live && !(c is CharacterController cc && !cc.detectCollisions) && !c.transform.IsChildOf(transform))
 					solids.Add(c.bounds);
 			var flags = CollisionFlags.None; Vector3 start = transform.position, pos = start;
+			foreach (Bounds s in solids) // as Unity's: first out of a solid it got into (grown back after a squeeze), the shortest way
+			{
+				Bounds me = bounds; me.center += pos - transform.position;
+				if (!Physics.Overlap(me, s)) continue;
+				int axis = 0; float push = float.MaxValue;
+				for (int a = 0; a < 3; a++) { float p = s.max[a] - me.min[a] < me.max[a] - s.min[a] ? s.max[a] - me.min[a] : s.min[a] - me.max[a]; if (Math.Abs(p) < Math.Abs(push)) { push = p; axis = a; } }
+				pos[axis] += push;
+			}
 			foreach (int axis in new[] { 1, 0, 2 })
 			{
 				float d = motion[axis]; if (d == 0) continue;

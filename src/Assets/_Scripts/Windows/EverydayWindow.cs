@@ -154,7 +154,7 @@ public class EverydayWindow:CWindow{
 			StartCoroutine( getGoodLuckName() );
 			RefreshNumber(false);
 			
-			m_talkLable.text = string.Format(StrLoader.instance.getString("OpenBox_S6"), m_FreeCount);
+			m_talkLable.text = string.Format(StrLoader.instance.getString("OpenBox_S6"), CGame.instance.m_PlayingParams.HaveBoxCount());
 
 			m_ViewOnGetBox.SetActive(true);
 

@@ -58,6 +58,7 @@ public class CJustBuyWindow : CWindow
 
         if (theBtnValue.btnValue == ENUMBTNVALUE.YES)
         {
+            Payer_OSCB_Impl.sOnPayCompleted = CallbackOnPayCompleted;
             GameDoor.payer.pay (m_PayVo.waresIndex, m_PayVo.buyCount);
             return;
         }

@@ -83,9 +83,9 @@ public class CModelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 占位的prefab只列组件, 存不下引用和数值: 障碍物属性指向模型自身的碰撞器与触发器,
+	/// 占位的prefab只列组件, 存不下引用和数值: 障碍物属性指向模型自身的碰撞器、触发器与模型,
 	/// 障碍物之外(金币、道具、引导块、触发块)的碰撞器是穿过的触发器, 动画指向模型自身的Animation,
-	/// 载具的挂点是子节点mountPoint, 引导块的手势ID就是模型ID.
+	/// 载具的挂点是子节点mountPoint, 引导块的手势ID就是模型ID; 障碍物与引导块的碰撞盒大小取自数据表.
 	/// </summary>
 	static void BindModel(GameObject theModel, string theID)
 	{
@@ -99,9 +99,18 @@ public class CModelManager : MonoBehaviour
 			{
 				attr.m_ColliderTrigger = attr.GetComponent<OnTriggerObject>();
 			}
+			if (null == attr.m_Model)
+			{
+				attr.m_Model = attr.gameObject;
+			}
+			Vo_Obstacle size = Service.instance.f_getObstacle(theID, 0);
+			if (null != size && attr.m_Collider is BoxCollider)
+			{
+				((BoxCollider)attr.m_Collider).size = new Vector3(size.X, size.Y, size.Z);
+			}
 			if (null != attr.m_Collider)
 			{
-				attr.m_Collider.isTrigger = !(theID.StartsWith("YD_") || theID.StartsWith("LZ_") || theID.StartsWith("JZ_") || theID.StartsWith("ZD_") || theID.StartsWith("CS_"));
+				attr.m_Collider.isTrigger = !(theID.StartsWith("YD_") || theID.StartsWith("LZ_") || theID.StartsWith("JZ_") || theID.StartsWith("ZD_"));
 			}
 		}
 		foreach (PlayerAnimation anim in theModel.GetComponentsInChildren<PlayerAnimation>(true))
@@ -131,6 +140,12 @@ public class CModelManager : MonoBehaviour
 			if (string.IsNullOrEmpty(guide.m_StrGestureID))
 			{
 				guide.m_StrGestureID = theID;
+			}
+			Vo_NoviceTrigger size = Service.instance.f_getNoviceTrigger(theID);
+			BoxCollider box = guide.GetComponent<BoxCollider>();
+			if (null != size && null != box)
+			{
+				box.size = new Vector3(size.X, size.Y, size.Z);
 			}
 		}
 	}

@@ -121,6 +121,10 @@ public class CTalkingWindow : CWindow
 
     void FayanBtnClick(GameObject obj)
     {
+        if (curTabValue == ENUMBTNVALUE.BTN_1 && string.IsNullOrEmpty(talkInput.value))
+        {
+            return;
+        }
         Vo_CallBackChange vo = Service.instance.social_speek();
         if (vo.error.Count > 0)
         {

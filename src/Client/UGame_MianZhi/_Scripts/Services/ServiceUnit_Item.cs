@@ -168,7 +168,7 @@ public class ServiceUnit_Item : ServiceUnit_Base
 		List<int> roundCrNum =new List<int>();
 		int totalRoundCrNum=0;
 		foreach(Vo_ChestReward vo in cr_origin){
-			int crNum=int.Parse((vo.probability*100).ToString());
+			int crNum=int.Parse((vo.probability*100).ToString("G7"));//Unity(Mono)的float.ToString()是7位有效数字
 			totalRoundCrNum+=crNum;
 			roundCrNum.Add(crNum);
 		}
@@ -196,7 +196,7 @@ public class ServiceUnit_Item : ServiceUnit_Base
 		List<int> roundCrNum =new List<int>();
 		int totalRoundCrNum=0;
 		foreach(Vo_GoddessChest vo in cr_origin){
-			int crNum=int.Parse((vo.probability*100).ToString());
+			int crNum=int.Parse((vo.probability*100).ToString("G7"));//Unity(Mono)的float.ToString()是7位有效数字
 			totalRoundCrNum+=crNum;
 			roundCrNum.Add(crNum);
 		}

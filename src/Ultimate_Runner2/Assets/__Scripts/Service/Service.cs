@@ -642,7 +642,7 @@ public class Service
             {
                 case "gold":
                     if (num > 0) { su_player.addGold(num, true); }
-                    else { su_player.useGold(num, true); }
+                    else { su_player.useGold(-1 * num, true); }
                     break;
                 case "gem":
                     if (num > 0) { su_item.receiveItem("DJ_13", num, true); }
@@ -1146,6 +1146,7 @@ public class Service
         { }
         //其他
         specialInEndless(ref cbc, objectId);
+        specialInNovice(degree, ref cbc);
         cbc.voPlayerInfo = su_player.getPlayerBase();
         cbc.voPlayerInfo.recentStage = su_stage.getRPlayerStage();
         cbc.result = su_temData.getVoTD4C();

@@ -7,7 +7,7 @@ public class SpriteTools
 {
     public static UISprite setPicNumber(UISprite sprite, int number)
     {
-        sprite.spriteName = sprite.spriteName.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9') + number;
+        sprite.spriteName = (sprite.spriteName ?? "").TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9') + number;
         sprite.MakePixelPerfect();
         return sprite;
     }

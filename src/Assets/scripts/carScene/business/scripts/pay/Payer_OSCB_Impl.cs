@@ -50,7 +50,7 @@ public class Payer_OSCB_Impl : Payer_OSCB
 		if(data != null)
 		{
 	        int id = int.Parse(data);
-			Service.instance.pay_success(id);
+			Service.instance.pay_success(Service.instance.f_getPay(id).id);
 			///----刷新主界面的数据
 			CTopRightWindow t= CWindowManager.GetWindow(ENUMWINDOWID.Win_TopRight) as CTopRightWindow;
 			t.RefreshWindow();

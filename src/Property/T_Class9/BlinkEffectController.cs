@@ -10,21 +10,21 @@ public class BlinkEffectController : MonoBehaviour
 
 	protected bool isActive;
 
-	protected void Show()
+	public void ActiveEffect()
 	{
 		StopAllCoroutines();
 		isActive = true;
 		SetEffect(true);
 	}
 
-	protected void Hide()
+	public void DeactiveEffect()
 	{
 		StopAllCoroutines();
 		isActive = false;
 		SetEffect(false);
 	}
 
-	protected void Blink()
+	public void BlinkEffect()
 	{
 		if (isActive)
 		{

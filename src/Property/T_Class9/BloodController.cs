@@ -33,19 +33,4 @@ public class BloodController : BlinkEffectController
 	{
 		_instance = this;
 	}
-
-	public void ActiveEffect()
-	{
-		Show();
-	}
-
-	public void DeactiveEffect()
-	{
-		Hide();
-	}
-
-	public void BlinkEffect()
-	{
-		Blink();
-	}
 }

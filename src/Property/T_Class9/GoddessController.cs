@@ -43,7 +43,7 @@ public class GoddessController : BlinkEffectController
 		Vo_CallBackChange vo_CallBackChange = Service.instance.ug_useUG();
 		if (vo_CallBackChange.error.Count == 0)
 		{
-			Show();
+			ActiveEffect();
 			CPlayer.Instance.NotifyOnUpdateScore(enumChangedAttribute.Girl, vo_CallBackChange, null, null, false);
 			SoundManager.PlaySound("E7");
 		}
@@ -55,11 +55,11 @@ public class GoddessController : BlinkEffectController
 
 	public void BlinkGoddess()
 	{
-		Blink();
+		BlinkEffect();
 	}
 
 	public void HideGoddess()
 	{
-		Hide();
+		DeactiveEffect();
 	}
 }

@@ -33,12 +33,7 @@ public class Magnet : BlinkEffectController
 	//it ends when its count down (CD_UseDJ) does
 	public void ActiveEffect(float actionTime)
 	{
-		Show();
-	}
-
-	public void DeactiveEffect()
-	{
-		Hide();
+		ActiveEffect();
 	}
 
 	private void Update()

@@ -57,6 +57,17 @@ public class RunTests
 		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_WaittingRevive));
 	}
 
+	// A roadblock is no wall: Service has no outcome for running into it head-on ("Hit"), so it is a trigger and the touch ends the run.
+	[Fact]
+	public void RunningIntoARoadblockEndsTheRunInsteadOfStoppingTheRunner()
+	{
+		StartStage();
+		CObstacleFactoryManager.instance.GetObstacleFactoryByStrID("LZ_1").MakeObstacle(new Vo_Road { objectId = "LZ_1" }, Service.instance.f_getObstacle("LZ_1", 0), new Vector3(Track.Instance.GetTrackX(0) - 1, 0, 0), new Vector3(4, 0, Z + 10), null);
+		RunTo(Z + 20);
+		Assert.Equal(CPlayerState.ENUMPLAYERSTATE.DIE, State);
+		Assert.Equal("arrested", Service.instance.td_getRunData().result.roleStatus);
+	}
+
 	[Fact]
 	public void AJumpInTimeClearsTheBarrier()
 	{

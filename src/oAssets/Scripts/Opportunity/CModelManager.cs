@@ -84,7 +84,7 @@ public class CModelManager : MonoBehaviour
 
 	/// <summary>
 	/// 占位的prefab只列组件, 存不下引用和数值: 障碍物属性指向模型自身的碰撞器、触发器与模型,
-	/// 障碍物之外(金币、道具、引导块、触发块)的碰撞器是穿过的触发器, 动画指向模型自身的Animation,
+	/// 障碍物之外(金币、道具、引导块、触发块)与路障LZ_(Service不处理它的正撞Hit)的碰撞器是穿过的触发器, 动画指向模型自身的Animation,
 	/// 载具的挂点是子节点mountPoint, 引导块的手势ID就是模型ID; 障碍物与引导块的碰撞盒大小取自数据表.
 	/// </summary>
 	static void BindModel(GameObject theModel, string theID)
@@ -110,7 +110,7 @@ public class CModelManager : MonoBehaviour
 			}
 			if (null != attr.m_Collider)
 			{
-				attr.m_Collider.isTrigger = !(theID.StartsWith("YD_") || theID.StartsWith("LZ_") || theID.StartsWith("JZ_") || theID.StartsWith("ZD_"));
+				attr.m_Collider.isTrigger = !(theID.StartsWith("YD_") || theID.StartsWith("JZ_") || theID.StartsWith("ZD_"));
 			}
 		}
 		foreach (PlayerAnimation anim in theModel.GetComponentsInChildren<PlayerAnimation>(true))

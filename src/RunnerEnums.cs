@@ -1,10 +1,3 @@
-//状态协程的停止信号
-public enum StopSignal
-{
-	DONT_STOP,
-	STOP,
-}
-
 //路径的名字(PathManager)
 public enum PathName
 {

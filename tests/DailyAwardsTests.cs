@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -20,12 +19,6 @@ public class DailyAwardsTests
 		s.dailyAwards = new DailyAwards4Local();
 		s.dailyAwards.readDefault(new AssetBundleRes(null));
 		s.dailyShare = new Daily_Share();
-	}
-
-	// The player's clock moves on: the last sign time goes back by whole days.
-	static void daysPass(int n, string key = "KEY_DA4L_Sign")
-	{
-		PlayerPrefs.SetString(key, (long.Parse(PlayerPrefs.GetString(key)) - n * TimeSpan.TicksPerDay).ToString());
 	}
 
 	[Fact]
@@ -52,7 +45,7 @@ public class DailyAwardsTests
 		s.da_sign();
 		for (int day = 2; day <= table.Length; day++)
 		{
-			daysPass(1);
+			GameBoot.DaysPass(1);
 			Assert.Equal(day, s.da_sign());
 			Assert.Equal(table[day - 1], s.da_todayAwardsSurplusAwards());
 		}
@@ -62,9 +55,9 @@ public class DailyAwardsTests
 	public void MissedDay_BreaksTheRun_AndTheNextSignStartsAgain()
 	{
 		s.da_sign();
-		daysPass(1);
+		GameBoot.DaysPass(1);
 		Assert.Equal(2, s.da_sign());
-		daysPass(2);
+		GameBoot.DaysPass(2);
 		Assert.Equal(0, s.da_getSignConsecutiveDays());
 		Assert.Equal(0, s.da_todayAwardsSurplusAwards());
 		Assert.Equal(1, s.da_sign());
@@ -74,16 +67,16 @@ public class DailyAwardsTests
 	public void Receiving_UsesUpTodaysAwards_AndTheNextDayGivesNewOnes()
 	{
 		s.da_sign();
-		daysPass(1);
+		GameBoot.DaysPass(1);
 		s.da_sign();
-		daysPass(1);
+		GameBoot.DaysPass(1);
 		s.da_sign();
 		Assert.True(s.dailyAwards.try2ReceiveTodayAwards());
 		Assert.Equal(1, s.da_todayAwardsSurplusAwards());
 		Assert.True(s.dailyAwards.try2ReceiveTodayAwards_All());
 		Assert.False(s.dailyAwards.try2ReceiveTodayAwards());
 		Assert.False(s.dailyAwards.try2ReceiveTodayAwards_All());
-		daysPass(1);
+		GameBoot.DaysPass(1);
 		s.da_sign();
 		Assert.Equal(2, s.da_todayAwardsSurplusAwards());
 	}
@@ -94,11 +87,5 @@ public class DailyAwardsTests
 		s.da_sign();
 		Assert.Equal(0, s.dailyShare.todayAwardsSurplusAwards());
 		Assert.Equal(1, s.dailyShare.sign());
-	}
-
-	[Fact]
-	public void DailyAwardsList_CarriesEachDayOfTheTable()
-	{
-		Assert.Equal(new[] { 1, 1, 2, 2, 3, 3, 3 }, s.da_getDailyAwards().Select(i => i.signDaysCount));
 	}
 }

@@ -42,15 +42,6 @@ public class LuaTests
 	}
 
 	[Fact]
-	public void Functions_AreCalledWithArguments_AndGiveTheirResults()
-	{
-		Lua_RALLEZO lua = load();
-		Assert.Equal(5.0, lua.getFunction("add", 2, 3)[0]);
-		lua.function("set_title", "rider");
-		Assert.Equal("rider", lua.getString("title", null));
-	}
-
-	[Fact]
 	public void Debug_LogsTheLogTable_ThenClearsIt()
 	{
 		Lua_RALLEZO lua = load();

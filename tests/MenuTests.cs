@@ -1,37 +1,24 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static GameBoot;
 
 // Issue 8: new player, main menu, daily sign-in, tasks, activities, settings, notices, dialogs and cheats, driven as a player does.
 public class MenuTests
 {
-	const string Cam = "UI Root/Camera/";
-
-	static void Click(string path) { GameBoot.Run("click " + Cam + path); GameBoot.Run("wait 1"); }
-	static Vo_PlayerInfo P => Service.instance.p_getPlayerInfo().voPlayerInfo;
-	static int Gems => P.ownItemsH["DJ_13"] is Vo_EntyItem e ? e.count : 0;
-	static T Win<T>(ENUMWINDOWID id) where T : class => CWindowManager.GetWindow(id) as T;
-	static string Menu(string data = null)
-	{
-		data = GameBoot.Boot(data);
-		if (!GameBoot.IsOpen(ENUMWINDOWID.Win_BeforeStart)) Click("CTopLeftWindow/BTN_1"); // a new player leaves the gender choice for the main menu
-		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_BeforeStart));
-		return data;
-	}
-
 	[Fact]
 	public void ANewPlayerPicksAGenderSkipsTheTutorialAndTakesTheNoviceRewardUnderTheNameTyped()
 	{
 		GameBoot.Boot();
 		Click("CGuideEntry/BTN_2");
-		Assert.False(P.man);
-		Assert.Equal("Stand-in Phone", P.palyerName); // the device model
+		Assert.False(PlayerInfo.man);
+		Assert.Equal("Stand-in Phone", PlayerInfo.palyerName); // the device model
 		Click("CGuideSkipWindow/BTN_1");
 		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_GuideReward) && GameBoot.IsOpen(ENUMWINDOWID.Win_BeforeStart));
-		Assert.Equal((60, 2), (Gems, ((Vo_EntyItem)P.ownItemsH["DJ_7"]).count)); // +10 gems, +1 box key
+		Assert.Equal((60, 2), (Gems, Count("DJ_7"))); // +10 gems, +1 box key
 		GameBoot.Run("type " + Cam + "CGuideReward/input Speedy");
 		Click("CGuideReward/m_RewardBtn");
-		Assert.Equal("Speedy", P.palyerName);
+		Assert.Equal("Speedy", PlayerInfo.palyerName);
 		Assert.False(GameBoot.IsOpen(ENUMWINDOWID.Win_GuideReward));
 	}
 
@@ -49,8 +36,7 @@ public class MenuTests
 		Assert.Equal(0, Service.instance.da_todayAwardsSurplusAwards());
 		Assert.NotEqual(title, w.m_txt_title.text); // the prize won
 
-		string key = "KEY_DA4L_Sign"; // the last sign-in was yesterday
-		PlayerPrefs.SetString(key, (long.Parse(PlayerPrefs.GetString(key)) - TimeSpan.TicksPerDay).ToString());
+		DaysPass(1); // the last sign-in was yesterday
 		Menu(data);
 		Click("CBeforeStartWindow/BTN_3");
 		Assert.Equal(2, Service.instance.da_getSignConsecutiveDays());
@@ -88,13 +74,13 @@ public class MenuTests
 		Click("CTopLeftWindow/BTN_1");
 		Click("CTopRightWindow/BTN_3");
 		Click("CHuoDongWindow/m_RBtn");
-		int gold = P.gold;
+		int gold = PlayerInfo.gold;
 		Click("CHuoDongWindow/m_ItemDetail/m_RewardBtn");
-		Assert.Equal(gold + 500, P.gold);
+		Assert.Equal(gold + 500, PlayerInfo.gold);
 		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_RewardResult));
-		Assert.Equal(new[] { "RW_50", "RW_2" }, P.ownTaskN.ConvertAll(t => t.id).ToArray());
+		Assert.Equal(new[] { "RW_50", "RW_2" }, PlayerInfo.ownTaskN.ConvertAll(t => t.id).ToArray());
 		Assert.Equal("exception_37", Service.instance.task_TaskNAward("RW_1").error[0]);
-		Assert.Equal(gold + 500, P.gold);
+		Assert.Equal(gold + 500, PlayerInfo.gold);
 	}
 
 	// ACT_4 pays 5 gems once a day: after the claim it shows a countdown and a second claim gives nothing.
@@ -136,10 +122,10 @@ public class MenuTests
 	{
 		Menu();
 		Click("CFriendsTopListWindow/BTN_2");
-		(int, int) before = (Gems, P.gold);
+		(int, int) before = (Gems, PlayerInfo.gold);
 		Click("CSettingWindow/BTN_4");
 		Click("CSettingWindow/BTN_4");
-		Assert.Equal((before.Item1 + 10, before.Item2 + 500), (Gems, P.gold));
+		Assert.Equal((before.Item1 + 10, before.Item2 + 500), (Gems, PlayerInfo.gold));
 	}
 
 	// The notice strip of the top bar loads bulletin.txt from the resource host into the notice list;
@@ -164,15 +150,15 @@ public class MenuTests
 	public void TheCheatConsoleChangesGoldBothWaysAndTogglesTheTestRoad()
 	{
 		Menu();
-		int gold = P.gold;
+		int gold = PlayerInfo.gold;
 		GameBoot.Run("type Cheats gold:100");
 		GameBoot.Run("click Cheats/Submit");
-		Assert.Equal(gold + 100, P.gold);
+		Assert.Equal(gold + 100, PlayerInfo.gold);
 		GameBoot.Run("wait 2"); // the top bar counts up
 		Assert.Equal((gold + 100).ToString(), Win<CTopRightWindow>(ENUMWINDOWID.Win_TopRight).m_GoldLabel.text);
 		GameBoot.Run("type Cheats gold:-50");
 		GameBoot.Run("click Cheats/Submit");
-		Assert.Equal(gold + 50, P.gold);
+		Assert.Equal(gold + 50, PlayerInfo.gold);
 		GameBoot.Run("click Cheats/open_testRoad");
 		Assert.Equal(ENUMTestState.RoadYD, Service.roadM);
 		GameBoot.Run("click Cheats/close_testRoad");

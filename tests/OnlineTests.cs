@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameBoot;
 
 // Issue 9: leaderboards, score submission, chat and lucky draw through the game's windows and loaders, against the server stand-in.
 public class OnlineTests
 {
-	const string Ui = "UI Root/Camera/";
-
 	// A fresh player at the main menu (gender chosen, tutorial skipped, named Ann), the server stand-in emptied.
 	static CFriendsTopListWindow ToMenu()
 	{
@@ -47,8 +46,7 @@ public class OnlineTests
 		GameBoot.Run("wait 1");
 	}
 
-	static void Click(string path, int wait = 1) { GameBoot.Run("click " + Ui + path); GameBoot.Run("wait " + wait); }
-	static void Type(string path, string text = "") => GameBoot.Run("type " + Ui + path + " " + text);
+	static void Type(string path, string text = "") => GameBoot.Run("type " + Cam + path + " " + text);
 	static void Tab(string name) => Click("CFriendsTopListWindow/StageView/Stages/StageGrid(Clone)#0/" + name, 2);
 	static void ToBoard() { CGame.instance.ChangeGameState(EnumGameState.ReturnBeforeStart, null); GameBoot.Run("wait 3"); }
 
@@ -160,7 +158,7 @@ public class OnlineTests
 		CFriendsTopListWindow w = ToMenu();
 		Rival("p1", "Bo", true, 900);
 		Tab("Btn_Friends"); Tab("Btn_AllTop");
-		Click(View.PathOf(Rows(w)[0].transform).Substring(Ui.Length));
+		Click(View.PathOf(Rows(w)[0].transform).Substring(Cam.Length));
 		var show = (CTopScoreShowWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_TopScoreShowWindow);
 		Assert.Equal("Bo", show.m_PlayerName.text);
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, System.IO.File.ReadAllBytes(Application.persistentDataPath + "/p1.png").Take(4)); // the avatar, cached

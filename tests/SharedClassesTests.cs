@@ -47,8 +47,9 @@ public class SharedClassesTests
 		Assert.Equal(table.playerName, copy.playerName);
 	}
 
+	// The Factory reads its XML table from the bundle; a chest is picked by its odds, the rest of a hundred gives nothing.
 	[Fact]
-	public void Factory_ReadsItsXmlTableFromTheBundle()
+	public void GoddessChest_IsPickedByItsOdds_TheRestOfAHundredGivesNothing()
 	{
 		Factory_GoddessChest.creatInstance(Bundle("goddessChest.xml", GoddessChests));
 		List<Vo_GoddessChest> rows = Factory_GoddessChest.instance.getGCs();
@@ -56,12 +57,6 @@ public class SharedClassesTests
 		Assert.Equal("DJ_8", rows[0].itemId);
 		Assert.Equal(3, rows[0].count);
 		Assert.Equal(0.2f, rows[1].probability);
-	}
-
-	[Fact]
-	public void GoddessChest_IsPickedByItsOdds_TheRestOfAHundredGivesNothing()
-	{
-		Factory_GoddessChest.creatInstance(Bundle("goddessChest.xml", GoddessChests));
 		var items = new ServiceUnit_Item(new ServiceArchive());
 		var got = new Dictionary<string, int> { { "none", 0 }, { "GC_A", 0 }, { "GC_B", 0 }, { "GC_Z", 0 } };
 		for (int i = 0; i < 4000; i++)

@@ -1,18 +1,15 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static GameBoot;
 
 // Issue 10: share and bind through the social bridge (Social_pnm → the activity stand-in → Social_OSCB_Impl).
 public class SocialTests
 {
-	const string Ui = "UI Root/Camera/";
 	const string Settings = "CFriendsTopListWindow/StageView/Stages/StageGrid(Clone)#0/m_SettingBtn";
 
-	static void Click(string path) { GameBoot.Run("click " + Ui + path); GameBoot.Run("wait 2"); }
-	static Vo_PlayerInfo P => Service.instance.p_getPlayerInfo().voPlayerInfo;
+	static void Click(string path) => GameBoot.Click(path, 2);
 	static Vo_Player Pay => Service.instance.serviceArchive.getPayer();
-	static int Gold => P.gold;
-	static int Gems => P.getOwnItem("DJ_13").count;
+	static int Gold => PlayerInfo.gold;
 	static void SocialAnswers(string method, string arg) { GameObject.Find("Social_OSCB_Impl").SendMessage(method, arg); GameBoot.Run("wait 1"); }
 
 	// A fresh player at the main menu (gender chosen, tutorial skipped).
@@ -25,29 +22,20 @@ public class SocialTests
 		GameBoot.Run("wait 3");
 	}
 
-	// A run on stage 0 that ends with this score (the run's own play is issue 5's): its score goes on the board.
-	static void Run(float score)
+	// After a run on stage 0 that ends with this score (its score goes on the board): its free boxes opened, then leave to the game-over window.
+	static void ToGameOver(float score)
 	{
 		Click("CFriendsTopListWindow/BTN_1");
-		try { CGame.instance.ChangeGameState(EnumGameState.PlayStart, null); } catch (Exception) { }
+		CGame.instance.ChangeGameState(EnumGameState.PlayStart, null);
 		Service.instance.su_temData.setScore(score);
 		CGame.instance.ChangeGameState(EnumGameState.PlayOver, null);
 		GameBoot.Run("wait 3");
-	}
-
-	// After the run: its free boxes opened, then leave to the game-over window.
-	static void ToGameOver(float score)
-	{
-		Run(score);
 		for (int i = 0; i < 10 && !GameBoot.IsOpen(ENUMWINDOWID.Win_GameOver); i++) // leave goes once no free box is left
 		{
 			Click("EverydayWindow/BTN_2");
 			if (!GameBoot.IsOpen(ENUMWINDOWID.Win_GameOver)) { Click("EverydayWindow/BTN_1"); GameBoot.Run("wait 4"); }
 		}
 	}
-
-	// The save as it stands when the last share was this many days ago.
-	static void LastShareDaysAgo(int days) => PlayerPrefs.SetString("KEY_DS_Sign", DateTime.UtcNow.Date.AddDays(-days).Ticks.ToString());
 
 	[Fact]
 	public void AShareAfterARunGivesTheShareRewardOnceADay()
@@ -75,16 +63,16 @@ public class SocialTests
 		ToGameOver(300);
 		Click("CGameOverWindow/BTN_7");
 		int gold = Gold, gems = Gems;
-		LastShareDaysAgo(1);
+		DaysPass(1, "KEY_DS_Sign");
 		Click("CGameOverWindow/BTN_7");
 		Assert.Equal(gold + 200, Gold);
-		LastShareDaysAgo(1);
+		DaysPass(1, "KEY_DS_Sign");
 		Click("CGameOverWindow/BTN_7");
 		Assert.Equal(gems + 2, Gems);
-		LastShareDaysAgo(1);
+		DaysPass(1, "KEY_DS_Sign");
 		Click("CGameOverWindow/BTN_7");
 		Assert.Equal(gems + 4, Gems);
-		LastShareDaysAgo(2);
+		DaysPass(2, "KEY_DS_Sign");
 		Click("CGameOverWindow/BTN_7");
 		Assert.Equal(gold + 300, Gold);
 	}

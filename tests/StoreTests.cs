@@ -1,26 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static GameBoot;
 
 // Issue 7: store, payment, VIP, roles, vehicles, start-game props, driven from the main menu as a player does.
 public class StoreTests
 {
-	const string Cam = "UI Root/Camera/";
-
-	static string Menu(string data = null)
-	{
-		data = GameBoot.Boot(data);
-		if (!GameBoot.IsOpen(ENUMWINDOWID.Win_BeforeStart)) Click("CTopLeftWindow/BTN_1"); // a new player leaves the gender choice for the main menu
-		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_BeforeStart));
-		return data;
-	}
-
-	static void Click(string path) { GameBoot.Run("click " + Cam + path); GameBoot.Run("wait 1"); }
-	static Vo_PlayerInfo P => Service.instance.p_getPlayerInfo().voPlayerInfo;
-	static int Count(string item) => P.ownItemsH[item] is Vo_EntyItem e ? e.count : 0;
-	static int Gems => Count("DJ_13");
 	static string Row(int i) => "CStoreItemWindow/m_Grid/m_ItemPrefab(Clone)#" + i + "/btn";
-	static T Win<T>(ENUMWINDOWID id) where T : class => CWindowManager.GetWindow(id) as T;
 
 	[Fact]
 	public void AGoldPackBoughtWithGemsChangesTheGoodsAndTheTopBarAndIsReadBack()
@@ -28,10 +14,10 @@ public class StoreTests
 		string data = Menu();
 		Click("CBeforeStartWindow/BTN_2"); // store, gold tab: P_1 1000 gold for 10 gems
 		Click(Row(0));
-		Assert.Equal((3000, 40), (P.gold, Gems));
+		Assert.Equal((3000, 40), (PlayerInfo.gold, Gems));
 		Assert.Equal("3000", Win<CTopRightWindow>(ENUMWINDOWID.Win_TopRight).m_GoldLabel.text);
 		Menu(data);
-		Assert.Equal((3000, 40), (P.gold, Gems));
+		Assert.Equal((3000, 40), (PlayerInfo.gold, Gems));
 	}
 
 	[Fact]
@@ -41,7 +27,7 @@ public class StoreTests
 		Click("CBeforeStartWindow/BTN_2");
 		Click(Row(1)); // P_2: all 50 gems
 		Click(Row(0)); // P_1: 10 more
-		Assert.Equal((8000, 0), (P.gold, Gems));
+		Assert.Equal((8000, 0), (PlayerInfo.gold, Gems));
 		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_ErrorAlert));
 		Click("CErrorAlertWindow/YES");
 		Assert.True(Win<CStoreMainWindow>(ENUMWINDOWID.Win_Store).m_ChkBtns[1].value);
@@ -61,16 +47,16 @@ public class StoreTests
 			Click(Row(1)); // P_3, 6 cash → startPay; the phone answers onPayFail
 			Click(Row(3)); // P_8 → dianJinConsume; unpaid too
 			Assert.Equal(new[] { false, false }, answers);
-			Assert.Equal((2000, 50, 0), (P.gold, Gems, P.times_pay));
+			Assert.Equal((2000, 50, 0), (PlayerInfo.gold, Gems, PlayerInfo.times_pay));
 			GameObject.Find("Payer_OSCB_Impl").SendMessage("onPaySuccess", "{\"waresIndex\":3}");
-			Assert.Equal((170, 1), (Gems, P.times_pay)); // 50 + 60 bought + 60 first-pay bonus
+			Assert.Equal((170, 1), (Gems, PlayerInfo.times_pay)); // 50 + 60 bought + 60 first-pay bonus
 			GameObject.Find("Payer_OSCB_Impl").SendMessage("onConsume", "8"); // the phone names the product it consumed: P_8, 10 gems
-			Assert.Equal((180, 2), (Gems, P.times_pay));
+			Assert.Equal((180, 2), (Gems, PlayerInfo.times_pay));
 			Assert.Equal(new[] { false, false, true, true }, answers);
 		}
 		finally { Payer_OSCB_Impl.sOnPayCompleted = null; }
 		Menu(data);
-		Assert.Equal((180, 2), (Gems, P.times_pay));
+		Assert.Equal((180, 2), (Gems, PlayerInfo.times_pay));
 	}
 
 	[Fact]
@@ -80,7 +66,7 @@ public class StoreTests
 		Click("CTopRightWindow/BTN_4"); // not bought: the reward button leads to the store
 		Click("CVIPRewardWindow/m_RewardBtn");
 		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_Store));
-		Assert.Equal((2000, 50), (P.gold, Gems));
+		Assert.Equal((2000, 50), (PlayerInfo.gold, Gems));
 		Assert.False(Control_VIP.canReward());
 		Menu(data);
 		Click("CFriendsTopListWindow/BTN_3");
@@ -94,11 +80,11 @@ public class StoreTests
 		GameObject dot = Win<CTopRightWindow>(ENUMWINDOWID.Win_TopRight).vipBtn.m_Btn.m_Sprite.gameObject;
 		Assert.True(dot.activeSelf);
 		Click("CVIPRewardWindow/m_RewardBtn");
-		Assert.Equal((2500, 35, false), (P.gold, Gems, dot.activeSelf));
+		Assert.Equal((2500, 35, false), (PlayerInfo.gold, Gems, dot.activeSelf));
 		Assert.False(Control_VIP.canReward()); // claimed today
 		Assert.Equal("exception_35", Service.instance.vip_try2getReward().error[0]);
 		Menu(data);
-		Assert.Equal((2500, 35, false, expiry), (P.gold, Gems, Control_VIP.canReward(), PlayerPrefs.GetString("KEY_VIP_DateTimeR")));
+		Assert.Equal((2500, 35, false, expiry), (PlayerInfo.gold, Gems, Control_VIP.canReward(), PlayerPrefs.GetString("KEY_VIP_DateTimeR")));
 	}
 
 	[Fact]
@@ -108,14 +94,14 @@ public class StoreTests
 		Click("CBeforeStartWindow/BTN_1");
 		Click("CRoleInfoWindow/m_LevelUpBtn"); // R_1 to level 2: 200 gold
 		GameBoot.Run("drag " + Cam + "CRoleInfoWindow/m_DragPanel -200 0"); // centre the next role, R_2
-		Assert.Equal("R_1", P.currRoleId); // not owned: not equipped
+		Assert.Equal("R_1", PlayerInfo.currRoleId); // not owned: not equipped
 		Click("CRoleInfoWindow/m_BuyBtn"); // 500 gold
-		Assert.Equal((1300, "R_2"), (P.gold, P.currRoleId));
+		Assert.Equal((1300, "R_2"), (PlayerInfo.gold, PlayerInfo.currRoleId));
 		GameBoot.Run("drag " + Cam + "CRoleInfoWindow/m_DragPanel -200 0"); // R_8: 30 gems, not bought
-		Assert.Equal("R_2", P.currRoleId);
+		Assert.Equal("R_2", PlayerInfo.currRoleId);
 		Click("CRoleBottomWindow/m_ReturnBtn");
 		Menu(data);
-		Assert.Equal((1300, "R_2", 2), (P.gold, P.currRoleId, ((Vo_EntyRole)P.ownRolesH["R_1"]).level));
+		Assert.Equal((1300, "R_2", 2), (PlayerInfo.gold, PlayerInfo.currRoleId, ((Vo_EntyRole)PlayerInfo.ownRolesH["R_1"]).level));
 	}
 
 	[Fact]
@@ -127,15 +113,15 @@ public class StoreTests
 		GameBoot.Run("drag " + Cam + "CarrierWindow/mDrag -200 0"); // ZJ_4: 1500 gold
 		Click("CarrierWindow/BTN_1");
 		Click("CarrierWindow/BTN_5"); // to level 2: 200 gold
-		var v = (Vo_EntyVehicles)P.ownVehiclesH["ZJ_4"];
-		Assert.Equal((300, "ZJ_4", true, 2), (P.gold, P.currVehicleId, v.unlock, v.level));
+		var v = (Vo_EntyVehicles)PlayerInfo.ownVehiclesH["ZJ_4"];
+		Assert.Equal((300, "ZJ_4", true, 2), (PlayerInfo.gold, PlayerInfo.currVehicleId, v.unlock, v.level));
 		GameBoot.Run("drag " + Cam + "CarrierWindow/mDrag -600 0"); // ZJ_9: 80 gems
 		Click("CarrierWindow/BTN_1");
 		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_ErrorAlert));
-		Assert.Equal((50, false), (Gems, ((Vo_EntyVehicles)P.ownVehiclesH["ZJ_9"]).unlock));
+		Assert.Equal((50, false), (Gems, ((Vo_EntyVehicles)PlayerInfo.ownVehiclesH["ZJ_9"]).unlock));
 		Click("CRoleBottomWindow/m_ReturnBtn");
 		Menu(data);
-		Assert.Equal((300, "ZJ_4", 2), (P.gold, P.currVehicleId, ((Vo_EntyVehicles)P.ownVehiclesH["ZJ_4"]).level));
+		Assert.Equal((300, "ZJ_4", 2), (PlayerInfo.gold, PlayerInfo.currVehicleId, ((Vo_EntyVehicles)PlayerInfo.ownVehiclesH["ZJ_4"]).level));
 	}
 
 	[Fact]
@@ -146,7 +132,7 @@ public class StoreTests
 		Click("CGuideSkipWindow/BTN_1");
 		Click("CFriendsTopListWindow/BTN_1");
 		Click("CPlayerInfoMainWindow/PROP_1"); // DJ_6 double jump: 200 gold
-		Assert.Equal((1800, 1), (P.gold, Count("DJ_6")));
+		Assert.Equal((1800, 1), (PlayerInfo.gold, Count("DJ_6")));
 		Click("CPlayerInfoMainWindow/PROP_0"); // the mystery prop DJ_21: 200 gold, a random prop or ride
 		Vo_CallBackChange sgd = Service.instance.sgd_openSGD();
 		Assert.NotEmpty(sgd.sgd_pumpedVID + sgd.sgd_pumpedIID);
@@ -158,6 +144,6 @@ public class StoreTests
 		Assert.True(Service.instance.sgd_containsKey("DJ_6"));
 		Assert.Equal(dj6 - 1, Count("DJ_6")); // one used by the run
 		GameBoot.Boot(data);
-		Assert.Equal(1600, P.gold);
+		Assert.Equal(1600, PlayerInfo.gold);
 	}
 }

@@ -22,8 +22,6 @@ public abstract class UITweener : IgnoreTimeScale
 	float mFactor;
 	float mDirection = 1f;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
 	float amountPerDelta { get { return mDirection * (duration > 0f ? 1f / duration : 1000f); } }
 
 	protected virtual void Start () { Update(); }

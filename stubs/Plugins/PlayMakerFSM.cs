@@ -1,4 +1,4 @@
-// Stand-in for the PlayMaker visual state machine plug-in: PlayMakerFSM.SendEvent and Fsm.Event keep the last event sent and log it.
+// Stand-in for the PlayMaker visual state machine plug-in: PlayMakerFSM.SendEvent and Fsm.Event log the event sent (no state machine runs here).
 using UnityEngine;
 
 public class PlayMakerFSM : MonoBehaviour
@@ -17,11 +17,8 @@ namespace HutongGames.PlayMaker
 		readonly PlayMakerFSM owner;
 		internal Fsm(PlayMakerFSM owner) { this.owner = owner; }
 
-		public string LastEvent { get; private set; }
-
 		public void Event(string eventName)
 		{
-			LastEvent = eventName;
 			Debug.Log("PlayMakerFSM " + owner.name + ": event " + eventName);
 		}
 	}

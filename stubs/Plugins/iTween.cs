@@ -12,10 +12,10 @@ public class iTween : MonoBehaviour
 	static readonly List<iTween> tweens = new List<iTween>();
 	string type;
 	Hashtable args;
-	float time, delay, elapsed;
+	float time, elapsed;
 	EaseType ease;
 	LoopType loop;
-	bool started, reverse, stopped, isLocal;
+	bool started, reverse, stopped;
 	Vector3 from, to;
 
 	public static Hashtable Hash(params object[] args)
@@ -65,47 +65,34 @@ public class iTween : MonoBehaviour
 		tween.type = type;
 		tween.args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
 		tween.time = tween.args.Contains("time") ? Convert.ToSingle(tween.args["time"]) : 1f;
-		tween.delay = tween.args.Contains("delay") ? Convert.ToSingle(tween.args["delay"]) : 0f;
 		tween.ease = tween.args.Contains("easetype") ? (EaseType)tween.args["easetype"] : EaseType.easeOutExpo;
 		tween.loop = tween.args.Contains("looptype") ? (LoopType)tween.args["looptype"] : LoopType.none;
-		tween.isLocal = tween.args.Contains("islocal") && (bool)tween.args["islocal"];
 		tweens.Add(tween);
 	}
 
 	void Update()
 	{
 		if (stopped) return;
-		if (delay > 0) { delay -= Time.deltaTime; return; }
 		if (!started)
 		{
 			started = true;
 			if (type == "scale") { from = transform.localScale; to = (Vector3)args["scale"]; }
-			else { from = isLocal ? transform.localPosition : transform.position; to = (Vector3)args["amount"]; }
+			else { from = transform.position; to = (Vector3)args["amount"]; }
 		}
 		elapsed += Time.deltaTime;
 		float p = time > 0 ? Mathf.Clamp01(elapsed / time) : 1f;
 		Apply(reverse ? 1f - p : p);
 		if (p < 1f) return;
-		if (type == "shake") SetPosition(from);
+		if (type == "shake") transform.position = from;
 		if (loop == LoopType.none) Dispose();
 		else { elapsed = 0; if (loop == LoopType.pingPong) reverse = !reverse; }
-		CallBack("oncomplete");
 	}
 
 	void Apply(float p)
 	{
 		if (type == "scale") { float e = ease == EaseType.linear ? p : (p >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * p)); transform.localScale = from + (to - from) * e; return; }
 		float k = 1f - p;
-		SetPosition(from + new Vector3(UnityEngine.Random.Range(-to.x * k, to.x * k), UnityEngine.Random.Range(-to.y * k, to.y * k), UnityEngine.Random.Range(-to.z * k, to.z * k)));
-	}
-
-	void SetPosition(Vector3 v) { if (isLocal) transform.localPosition = v; else transform.position = v; }
-
-	void CallBack(string name)
-	{
-		if (!args.Contains(name)) return;
-		GameObject target = args.Contains(name + "target") ? (GameObject)args[name + "target"] : gameObject;
-		target.SendMessage((string)args[name], args[name + "params"], SendMessageOptions.DontRequireReceiver);
+		transform.position = from + new Vector3(UnityEngine.Random.Range(-to.x * k, to.x * k), UnityEngine.Random.Range(-to.y * k, to.y * k), UnityEngine.Random.Range(-to.z * k, to.z * k));
 	}
 
 	void Dispose()

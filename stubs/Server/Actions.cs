@@ -26,14 +26,13 @@ namespace GameServerStandIn
 		static Dictionary<string, Profile> players;
 		static Dictionary<string, int> bestRanks;         // stage|player → best place ever had
 		static Dictionary<string, string> codes;          // code sent → the secret it hides
-		static List<string> phones;
 
 		internal static void Reset()
 		{
 			lock (gate)
 			{
 				boards = new Dictionary<string, List<Top>>(); players = new Dictionary<string, Profile>(); bestRanks = new Dictionary<string, int>();
-				codes = new Dictionary<string, string>(); phones = new List<string>(); chat = new List<ChatInfo>(); pms = new List<PrivateMess>();
+				codes = new Dictionary<string, string>(); chat = new List<ChatInfo>(); pms = new List<PrivateMess>();
 			}
 		}
 
@@ -251,7 +250,6 @@ namespace GameServerStandIn
 			string sent = codes.Keys.FirstOrDefault(k => new[] { Md5(codes[k]), Md5(k) }.Contains(code ?? "", StringComparer.OrdinalIgnoreCase));
 			if (sent == null) throw new Refused("bad code");
 			codes.Remove(sent);
-			phones.Add(phone);
 			return "ok";
 		}
 

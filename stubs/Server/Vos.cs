@@ -16,7 +16,7 @@ namespace GameServerStandIn
 		public Top At(int i) { Top t = (Top)MemberwiseClone(); t.index = i; return t; }
 	}
 
-	internal class RpGetTops { public string requestCode, playerId, topTypeId, topId, x, y, snsType; public int topCount = 30; }
+	internal class RpGetTops { public string requestCode, playerId, topTypeId, topId, x, y; public int topCount = 30; }
 	internal class ResponseTop { public string requestCode; public List<Top> data; }
 	internal class RrSubmited { public int totleIndex, myIndex; public Top BeExceeded, currPlayer, currPlayer_old; }
 	internal class AimInfo { public int top_all_Now, top_all_History; public string top_friend_Now, requestCode; }
@@ -24,7 +24,7 @@ namespace GameServerStandIn
 	internal class ChatFromClient { public string playerId, playerName, content, vip; public int chatSize; }
 	internal class ChatInfo { public long nowTime; public string playerId, playerName, content, vip; }
 	internal class ListData<T> { public List<T> listData; }
-	internal class MessageFromClient { public string MessageboarId, playerId, content, senderId; public int MessageSize; }
+	internal class MessageFromClient { public string playerId, content, senderId; public int MessageSize; }
 	internal class BoardInfo { public string MessageboardId, senderId, senderName, senderIco, lastMess, male; public long lastMessTime; public int unread; }
 	internal class MessageInfo { public string who, ico, name, content, male; public long messTime; }
 	internal class MessageDetails { public string responseId, MessageboardId; public List<MessageInfo> listData; }

@@ -19,8 +19,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				string d = Environment.GetEnvironmentVariable("GAME_DATA");
-				d = Path.GetFullPath(string.IsNullOrEmpty(d) ? "gamedata" : d);
+				string d = Path.GetFullPath(Setting("GAME_DATA", "gamedata"));
 				Directory.CreateDirectory(d);
 				return d;
 			}
@@ -32,6 +31,8 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage => SystemLanguage.Chinese;
 		public static bool isPlaying => true;
+		// A setting (environment variable), else its default.
+		internal static string Setting(string name, string fallback) { string v = Environment.GetEnvironmentVariable(name); return string.IsNullOrEmpty(v) ? fallback : v; }
 
 		public static void RegisterLogCallback(LogCallback handler) => s_logCallback = handler;
 		internal static void Engine_Log(string condition, string stackTrace, LogType type)
@@ -59,16 +60,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Write(message, LogType.Log);
-		public static void Log(object message, Object context) => Write(message, LogType.Log);
 		public static void LogWarning(object message) => Write(message, LogType.Warning);
 		public static void LogWarning(object message, Object context) => Write(message, LogType.Warning);
 		public static void LogError(object message) => Write(message, LogType.Error);
-		public static void LogError(object message, Object context) => Write(message, LogType.Error);
 		public static void LogException(Exception e) => Write(e.GetType().FullName + ": " + e.Message, LogType.Exception, e.StackTrace);
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
 		static void Write(object message, LogType type, string stack = null)

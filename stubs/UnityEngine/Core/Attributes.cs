@@ -1,4 +1,4 @@
-// Stand-in for the UnityEngine script attributes AddComponentMenu, ExecuteInEditMode, HideInInspector, RequireComponent, SerializeField (Unity engine is not available here).
+// Stand-in for the UnityEngine script attributes AddComponentMenu, ExecuteInEditMode, HideInInspector, RequireComponent (Unity engine is not available here).
 using System;
 
 namespace UnityEngine
@@ -9,9 +9,6 @@ namespace UnityEngine
 	public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-	// Instantiate copies a script's private field only when it carries this, as Unity's serializer does.
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 	// AddComponent adds the required components first.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute

@@ -18,22 +18,13 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => m_go.GetComponent(type);
 		public T GetComponent<T>() => m_go.GetComponent<T>();
 		public Component GetComponent(string type) => m_go.GetComponent(type);
-		public Component[] GetComponents(Type type) => m_go.GetComponents(type);
 		public T[] GetComponents<T>() => m_go.GetComponents<T>();
-		public Component GetComponentInChildren(Type type) => m_go.GetComponentInChildren(type);
 		public T GetComponentInChildren<T>() => m_go.GetComponentInChildren<T>();
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => m_go.GetComponentsInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_go.GetComponentsInChildren<T>(includeInactive);
-		public Component GetComponentInParent(Type type) => m_go.GetComponentInParent(type);
 		public T GetComponentInParent<T>() => m_go.GetComponentInParent<T>();
 
-		public void SendMessage(string methodName) => m_go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => m_go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => m_go.SendMessage(methodName, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_go.SendMessage(methodName, value, options);
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_go.SendMessageUpwards(methodName, value, options);
-		public void BroadcastMessage(string methodName) => m_go.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object value) => m_go.BroadcastMessage(methodName, value);
 		public void BroadcastMessage(string methodName, SendMessageOptions options) => m_go.BroadcastMessage(methodName, options);
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => m_go.BroadcastMessage(methodName, value, options);
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get; internal set; }
 		// The loop's unscaled clock (not the wall clock), so stepped runs are repeatable.
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 	}
@@ -73,11 +72,6 @@ namespace UnityEngine
 			foreach (var d in due) DestroyNow(d.Key);
 		}
 
-		public static void Run(float seconds, float dt = 1f / 30f)
-		{
-			for (int i = Math.Max(1, (int)Math.Round(seconds / dt)); i > 0; i--) Step(dt);
-		}
-
 		// Destroys every scene object and clears time, coroutines, invokes and cached settings (for tests).
 		public static void Reset()
 		{
@@ -85,7 +79,7 @@ namespace UnityEngine
 			foreach (var go in s_objects.ToArray()) if (go.transform.m_parent == null) DestroyNow(go);
 			s_objects.Clear(); s_behaviours.Clear(); s_pending.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroys.Clear();
 			Time.time = Time.deltaTime = Time.smoothDeltaTime = Time.realtimeSinceStartup = 0;
-			Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
+			Time.frameCount = 0; Time.timeScale = 1;
 			QuitRequested = false;
 			GUI.Engine_Typed = GUI.Engine_Pressed = null;
 			PlayerPrefs.Engine_Reset();
@@ -197,9 +191,11 @@ namespace UnityEngine
 		{
 			if (!s_methods.TryGetValue((type, name), out var m))
 			{
-				for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-					foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (mi.Name == name && !mi.IsGenericMethodDefinition && mi.GetParameters().Length <= 1 && (m == null || mi.GetParameters().Length == 0)) m = mi;
+				foreach (var mi in Declared(type, name))
+				{
+					if (m != null && mi.DeclaringType != m.DeclaringType) break;
+					if (m == null || mi.GetParameters().Length == 0) m = mi;
+				}
 				s_methods[(type, name)] = m;
 			}
 			return m != null && (withArg || m.GetParameters().Length == 0) ? m : null;
@@ -210,10 +206,16 @@ namespace UnityEngine
 		{
 			var m = FindMethod(type, name, true);
 			if (m == null || value == null || m.GetParameters().Length == 0 || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return m;
+			foreach (var mi in Declared(type, name))
+				if (mi.GetParameters().Length == 1 && mi.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return mi;
+			return m;
+		}
+		// The script's methods of that name taking at most one argument, most derived type first.
+		static IEnumerable<MethodInfo> Declared(Type type, string name)
+		{
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length == 1 && mi.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return mi;
-			return m;
+					if (mi.Name == name && !mi.IsGenericMethodDefinition && mi.GetParameters().Length <= 1) yield return mi;
 		}
 
 		// Exceptions from scripts are logged and the loop goes on, as in Unity.
@@ -306,8 +308,6 @@ namespace UnityEngine
 			foreach (var i in s_invokes) if (i.mb == (object)mb && (name == null || i.name == name)) i.dead = true;
 			s_invokes.RemoveAll(i => i.dead);
 		}
-		internal static bool IsInvoking(MonoBehaviour mb, string name) =>
-			s_invokes.Exists(i => !i.dead && i.mb == (object)mb && (name == null || i.name == name));
 
 		static void RunInvokes()
 		{

@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal bool m_asset; // prefab / not (yet) in the scene: no lifecycle
 		readonly Transform m_transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, Engine.s_loadingAsset) { if (!m_asset) Engine.AddToScene(this); }
 		public GameObject(string name, params Type[] components) : this(name)
 		{
@@ -36,7 +35,6 @@ namespace UnityEngine
 		public GUIText guiText => GetComponent<GUIText>();
 		public bool activeSelf => m_activeSelf;
 		public bool activeInHierarchy => !m_destroyed && m_activeSelf && (m_transform.m_parent == null ? !m_asset : m_transform.m_parent.gameObject.activeInHierarchy);
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
 		public void SetActive(bool value)
 		{
 			if (m_activeSelf == value) return;
@@ -68,11 +66,9 @@ namespace UnityEngine
 			foreach (var c in m_comps) if (c.GetType().Name == type) return c;
 			return null;
 		}
-		public Component[] GetComponents(Type type) => Collect(type, false, false, false).ToArray();
 		public T[] GetComponents<T>() => Cast<T>(Collect(typeof(T), false, false, false));
 		public Component GetComponentInChildren(Type type) { var l = Collect(type, true, false, true); return l.Count > 0 ? l[0] : null; }
 		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect(type, true, includeInactive, false).ToArray();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Cast<T>(Collect(typeof(T), true, includeInactive, false));
 		public Component GetComponentInParent(Type type)
 		{
@@ -99,7 +95,6 @@ namespace UnityEngine
 			return into;
 		}
 
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -107,14 +102,6 @@ namespace UnityEngine
 			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform t = m_transform; t != null; t = t.m_parent) any |= t.gameObject.Deliver(methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-		}
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object value) => BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -156,6 +143,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => Engine.SceneObjects().Find(go => go.tag == tag);
 	}
 }

@@ -44,7 +44,5 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-		public bool IsInvoking() => Engine.IsInvoking(this, null);
-		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
 
 		public virtual string name { get => m_name; set => m_name = value; }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() => m_id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => o is Object b ? this == b : o == null && m_destroyed;
 		public override int GetHashCode() => m_id;
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f) => Engine.ScheduleDestroy(obj, t);
 		public static void DestroyObject(Object obj, float t = 0f) => Engine.ScheduleDestroy(obj, t);
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-		public static void DontDestroyOnLoad(Object target) { } // no scene is ever unloaded here
 
 		public static Object FindObjectOfType(Type type) { var a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -49,7 +47,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Clone(original, false, default, default);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, true, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, false, default, default);
 
 		static Object Clone(Object original, bool place, Vector3 pos, Quaternion rot)
 		{
@@ -92,8 +89,10 @@ namespace UnityEngine
 		}
 
 		// Engine and plug-in types keep all their state; game scripts keep what Unity serializes
-		// (public or [SerializeField] fields); the rest stays as the new instance's constructor made it.
+		// (public fields); the rest stays as the new instance's constructor made it.
 		static readonly object Skip = new object();
+		// What Unity's serializer keeps of a game script: public fields, not readonly or [NonSerialized] ones (the game marks none [SerializeField]).
+		internal static bool IsSerialized(FieldInfo f) => f.IsPublic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		static bool Native(Type t) { string a = t.Assembly.GetName().Name; return a == "UnityEngine" || a == "NGUI" || a == "Plugins"; }
 
 		static void CopyFields(object src, object dst, Type t, Dictionary<object, object> map)
@@ -103,7 +102,7 @@ namespace UnityEngine
 				bool native = Native(t);
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!native && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+					if (!native && !IsSerialized(f)) continue;
 					object v = Copy(f.GetValue(src), native, map);
 					if (v != Skip) f.SetValue(dst, v);
 				}

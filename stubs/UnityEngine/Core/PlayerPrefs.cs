@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		// value = type letter (i, f, s) + text
+		// value = type letter (i, s) + text
 		static Dictionary<string, string> s_prefs;
 		static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
 
@@ -28,10 +28,8 @@ namespace UnityEngine
 		static void Set(string key, char type, string value) { Prefs[key] = type + value; Save(); }
 
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string v ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Get(key, 'f') is string v ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
 		public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, 's', value ?? "");
 		public static bool HasKey(string key) => Prefs.ContainsKey(key);
 		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }

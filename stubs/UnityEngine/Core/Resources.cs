@@ -37,7 +37,6 @@ namespace UnityEngine
 		}
 
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type type)
 		{
 			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? ""), stem = Path.GetFileName(path);
@@ -47,14 +46,13 @@ namespace UnityEngine
 					return o;
 			return null;
 		}
-		public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-		public static Object[] LoadAll(string path, Type type)
+		public static Object[] LoadAll(string path)
 		{
 			var r = new List<Object>();
 			string dir = Path.Combine(Root, path);
 			if (Directory.Exists(dir))
 				foreach (var f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
-					if (LoadFile(f) is Object o && type.IsInstanceOfType(o)) r.Add(o);
+					if (LoadFile(f) is Object o) r.Add(o);
 			return r.ToArray();
 		}
 		public static void UnloadUnusedAssets() => s_cache.Clear();
@@ -114,7 +112,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					Type ft = f.FieldType;
-					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !f.IsPublic && !f.IsDefined(typeof(SerializeField)) || f.GetValue(o) != null) continue;
+					if (!Object.IsSerialized(f) || f.GetValue(o) != null) continue;
 					if (ft == typeof(string)) f.SetValue(o, "");
 					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));

@@ -34,13 +34,11 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-		public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount => m_children.Count;
 		public int GetChildCount() => m_children.Count;
 		public Transform GetChild(int index) => m_children[index];
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (var c in m_children.ToArray()) c.parent = null; }
 		// A child name or path "a/b" below this transform, inactive children included.
 		public Transform Find(string n)
 		{

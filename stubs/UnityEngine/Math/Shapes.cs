@@ -12,22 +12,12 @@ namespace UnityEngine
 		public static Color grey => new Color(0.5f, 0.5f, 0.5f);
 		public static Color gray => grey;
 		public static Color red => new Color(1, 0, 0);
-		public static Color green => new Color(0, 1, 0);
 		public static Color blue => new Color(0, 0, 1);
 		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
-		public static Color cyan => new Color(0, 1, 1);
-		public static Color magenta => new Color(1, 0, 1);
 		public static Color clear => new Color(0, 0, 0, 0);
 		public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-		public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-		public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-		public static Color operator *(Color x, float f) => new Color(x.r * f, x.g * f, x.b * f, x.a * f);
-		public static Color operator /(Color x, float f) => new Color(x.r / f, x.g / f, x.b / f, x.a / f);
 		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator !=(Color x, Color y) => !(x == y);
-		public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-		public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 		public override bool Equals(object o) => o is Color c && this == c;
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
 		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
@@ -41,9 +31,6 @@ namespace UnityEngine
 		public float yMin { get => y; set { height += y - value; y = value; } }
 		public float xMax { get => x + width; set => width = value - x; }
 		public float yMax { get => y + height; set => height = value - y; }
-		public Vector2 position { get => new Vector2(x, y); set { x = value.x; y = value.y; } }
-		public Vector2 size { get => new Vector2(width, height); set { width = value.x; height = value.y; } }
-		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
 		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 		public bool Contains(Vector3 p) => Contains((Vector2)p);
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
@@ -68,8 +55,6 @@ namespace UnityEngine
 			return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
 		}
 		public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public void Expand(float amount) => extents += Vector3.one * (amount * 0.5f);
 		public bool IntersectRay(Ray ray, out float distance)
 		{
 			float tmin = 0, tmax = float.MaxValue; Vector3 mn = min, mx = max; distance = 0;
@@ -102,8 +87,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 	}
 
 	public struct Plane
@@ -111,8 +94,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
-		public Plane(Vector3 inNormal, float d) { normal = inNormal.normalized; distance = d; }
-		public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
 		public bool Raycast(Ray ray, out float enter)
 		{
 			float vdot = Vector3.Dot(ray.direction, normal), ndot = -Vector3.Dot(ray.origin, normal) - distance;

@@ -16,8 +16,7 @@ namespace UnityEngine
 		public const string PackVersion = "1.0.0";
 		public const int VerCode = 1;
 
-		static string Setting(string name, string fallback) { string v = Environment.GetEnvironmentVariable(name); return string.IsNullOrEmpty(v) ? fallback : v; }
-		static string Server => Setting("GAME_SERVER", "127.0.0.1:8090");
+		static string Server => Application.Setting("GAME_SERVER", "127.0.0.1:8090");
 
 		// The dispatch table: Java method → what it answers (return value and/or callback).
 		// Calls not listed are only logged and answer nothing (setSN, sendEvt, td_*, detectConnected,
@@ -27,7 +26,7 @@ namespace UnityEngine
 		{
 			["getServerIP"] = a => Server,
 			// the game appends getVerCode and "/Res.unity3d": the files are served under /<verCode>/
-			["getResService"] = a => Setting("GAME_RES", Server) + "/",
+			["getResService"] = a => Application.Setting("GAME_RES", Server) + "/",
 			["getVerCode"] = a => VerCode.ToString(),
 			["getMODEL"] = a => "Stand-in Phone",
 			["getPackVersion"] = a => { Send(VersionCallback, "getVersion", "{\"versionName\":\"" + PackVersion + "\",\"versionCode\":" + VerCode + "}"); return PackVersion; },
@@ -38,7 +37,7 @@ namespace UnityEngine
 			["Sns_Share"] = a => Send(SocialCallback, "shareDone", (string)a[0]),
 			["rename"] = a => Send(SocialCallback, "checkNameDone", (string)a[0]),
 			// the position fix: GAME_LOCATION "longitude,latitude" (0,0 when unset)
-			["Sns_Location"] = a => { string[] p = (Setting("GAME_LOCATION", "0,0") + ",0").Split(','); return Send(LocationCallback, "getLocation", "{\"longitude\":\"" + p[0].Trim() + "\",\"latitude\":\"" + p[1].Trim() + "\"}"); },
+			["Sns_Location"] = a => { string[] p = (Application.Setting("GAME_LOCATION", "0,0") + ",0").Split(','); return Send(LocationCallback, "getLocation", "{\"longitude\":\"" + p[0].Trim() + "\",\"latitude\":\"" + p[1].Trim() + "\"}"); },
 		};
 
 		static readonly List<(string obj, string method, string arg)> outbox = new List<(string, string, string)>();

@@ -11,9 +11,6 @@ namespace UnityEngine
 
 		public void Call(string method, params object[] args) => Invoke(method, args);
 		public T Call<T>(string method, params object[] args) => Convert<T>(Invoke(method, args));
-		public void CallStatic(string method, params object[] args) => Invoke(method, args);
-		public T CallStatic<T>(string method, params object[] args) => Convert<T>(Invoke(method, args));
-		public T Get<T>(string field) => GetStatic<T>(field);
 		public T GetStatic<T>(string field)
 		{
 			// the activity class hands out its running instance

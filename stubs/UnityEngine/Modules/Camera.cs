@@ -11,11 +11,10 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f, depth;
 		public bool orthographic;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public Color backgroundColor = Color.black;
 
 		public static Camera main
 		{
@@ -30,16 +29,14 @@ namespace UnityEngine
 			get
 			{
 				var l = new List<Camera>();
-				foreach (var o in FindObjectsOfType(typeof(Camera))) if (o is Camera c && c.enabled && c.gameObject.activeInHierarchy) l.Add(c);
+				foreach (var o in FindObjectsOfType(typeof(Camera))) if (o is Camera c && c.enabled) l.Add(c);
 				l.Sort((a, b) => a.depth.CompareTo(b.depth));
 				return l.ToArray();
 			}
 		}
 
-		public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
-		public float pixelWidth => pixelRect.width;
-		public float pixelHeight => pixelRect.height;
-		public float aspect => pixelHeight > 0 ? pixelWidth / pixelHeight : 1f;
+		Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
+		float aspect => pixelRect.height > 0 ? pixelRect.width / pixelRect.height : 1f;
 
 		// half extents of the view at camera-space depth z
 		Vector2 Half(float z)

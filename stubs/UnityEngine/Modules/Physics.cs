@@ -6,8 +6,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		bool _enabled = true;
-		public bool enabled { get => _enabled; set => _enabled = value; }
+		public bool enabled { get; set; } = true;
 		public bool isTrigger;
 		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		// local axis-aligned box (center, half size) before the transform
@@ -55,11 +54,9 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f;
+		public float radius = 0.5f, height = 2f;
 		public bool detectCollisions = true;
 		public bool isGrounded { get; private set; }
-		public CollisionFlags collisionFlags { get; private set; }
-		public Vector3 velocity { get; private set; }
 		internal override void LocalBox(out Vector3 c, out Vector3 half) { c = center; half = new Vector3(radius, Math.Max(radius, height / 2), radius); }
 
 		// Moves along y, then x, then z, stopping at the faces of solid (non-trigger) colliders in the way.
@@ -69,7 +66,7 @@ namespace UnityEngine
 			foreach (Collider c in Physics.AllColliders())
 				if (c != this && !c.isTrigger && c.Live && !(c is CharacterController cc && !cc.detectCollisions) && !c.transform.IsChildOf(transform))
 					solids.Add(c.bounds);
-			var flags = CollisionFlags.None; Vector3 start = transform.position, pos = start;
+			var flags = CollisionFlags.None; Vector3 pos = transform.position;
 			foreach (Bounds s in solids) // as Unity's: first out of a solid it got into (grown back after a squeeze), the shortest way
 			{
 				Bounds me = bounds; me.center += pos - transform.position;
@@ -94,8 +91,6 @@ namespace UnityEngine
 			}
 			transform.position = pos;
 			isGrounded = (flags & CollisionFlags.Below) != 0;
-			collisionFlags = flags;
-			velocity = Time.deltaTime > 0 ? (pos - start) / Time.deltaTime : Vector3.zero;
 			return flags;
 		}
 	}
@@ -110,9 +105,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject => collider != null ? collider.gameObject : null;
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-		public Vector3 relativeVelocity;
 	}
 
 	public static class Physics
@@ -131,7 +123,6 @@ namespace UnityEngine
 			foreach (var o in Object.FindObjectsOfType(typeof(Collider))) if (o is Collider c) yield return c;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity) => Raycast(origin, direction, out _, maxDistance);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity) => Raycast(new Ray(origin, direction), out hit, maxDistance);
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{

@@ -1,52 +1,24 @@
-// Stand-in for UnityEngine.Renderer / Material / Shader / Texture / Texture2D: state is kept, nothing is drawn (Unity engine is not available here).
-using System;
+// Stand-in for UnityEngine.Renderer / Material / Shader / Texture / Texture2D: colours and sizes are kept, nothing is drawn (Unity engine is not available here).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Shader : Object
-	{
-		// every shader name is known: there is no GPU to refuse one
-		public static Shader Find(string name) => new Shader { name = name };
-	}
+	public class Shader : Object { }
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		public Shader shader;
-		public Material(Shader s) { shader = s; name = s != null ? s.name : ""; }
-		public Material(Material m)
-		{
-			shader = m.shader; name = m.name;
-			colors = new Dictionary<string, Color>(m.colors); floats = new Dictionary<string, float>(m.floats); textures = new Dictionary<string, Texture>(m.textures);
-		}
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 		// colours a shader has not been given start white, as Unity's built-in shaders declare them
 		public Color GetColor(string p) => colors.TryGetValue(p, out Color c) ? c : Color.white;
 		public void SetColor(string p, Color c) => colors[p] = c;
-		public float GetFloat(string p) => floats.TryGetValue(p, out float f) ? f : 0f;
-		public void SetFloat(string p, float f) => floats[p] = f;
-		public Texture GetTexture(string p) => textures.TryGetValue(p, out Texture t) ? t : null;
-		public void SetTexture(string p, Texture t) => textures[p] = t;
 	}
 
 	public class Renderer : Component
 	{
-		Material shared, own;
-		public bool enabled = true;
-		public Material sharedMaterial { get => shared; set { shared = value; own = null; } }
-		// like Unity: the first read of material makes this renderer its own copy
-		public Material material
-		{
-			get { if (own == null) { own = shared != null ? new Material(shared) : new Material((Shader)null); own.name += " (Instance)"; shared = own; } return own; }
-			set { shared = own = value; }
-		}
-		public Material[] materials { get => new[] { material }; set => material = value != null && value.Length > 0 ? value[0] : null; }
-		public Material[] sharedMaterials { get => new[] { shared }; set => sharedMaterial = value != null && value.Length > 0 ? value[0] : null; }
-		public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+		Material own;
+		// like Unity: the first read of material makes this renderer its own one
+		public Material material { get => own ??= new Material { name = " (Instance)" }; set => own = value; }
 	}
 
 	public class Texture : Object

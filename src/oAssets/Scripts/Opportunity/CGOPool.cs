@@ -110,11 +110,15 @@ public class CGOPool : MonoBehaviour
 		foreach (GameObject go in GetActiveObjs(EnumObjType.Type_Obstacle))
 		{
 			CObstacle obs = go.GetComponent<CObstacle>();
+			//OutOfView回收自己(OnObstacleOutOfView)
 			if (null != obs && null != obs.m_Attr)
 			{
 				obs.OutOfView();
 			}
-			RecycleObj(go);
+			else
+			{
+				RecycleObj(go);
+			}
 		}
 	}
 

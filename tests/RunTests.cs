@@ -68,6 +68,26 @@ public class RunTests
 		Assert.Equal("arrested", Service.instance.td_getRunData().result.roleStatus);
 	}
 
+	// The goddess: the girl button (shown by the scene's state machine startTime_G after the start) summons her; the goddess pieces and
+	// the vehicle key in the middle lane of the second road fly to the HUD, whose key count changes as the key lands.
+	[Fact]
+	public void TheGirlButtonShowsAfterItsTimeAndSummonsTheGoddessAndPickedUpItemsLandOnTheHud()
+	{
+		StartStage();
+		CPlayingWindow hud = (CPlayingWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_Running);
+		Assert.False(hud.m_GirlBtn.gameObject.activeSelf || hud.m_btn_DJ1.gameObject.activeSelf || hud.m_btn_DJ18.gameObject.activeSelf);
+		string keys = hud.m_CarBtn.m_Label.text;
+		Until(() => hud.m_GirlBtn.gameObject.activeSelf);
+		GameBoot.Run("click " + GameBoot.Cam + "CPlayingWindow/BTN_2");
+		Assert.True(GoddessController.Instance.IsShowingGoddess);
+		Assert.Equal(1, Service.instance.td_getRunData().result.times_useGoddess);
+		Assert.False(hud.girlBtnBoxColldier.enabled); // her cool-down
+
+		RunTo(132);
+		Until(() => hud.m_CarBtn.m_Label.text != keys, 2);
+		Assert.Equal((int.Parse(keys) + 1).ToString(), hud.m_CarBtn.m_Label.text);
+	}
+
 	[Fact]
 	public void AJumpInTimeClearsTheBarrier()
 	{

@@ -69,7 +69,7 @@ public class RunTests
 	}
 
 	// The goddess: the girl button (shown by the scene's state machine startTime_G after the start) summons her; the goddess pieces and
-	// the vehicle key in the middle lane of the second road fly to the HUD, whose key count changes as the key lands.
+	// the vehicle key in the middle lane of the second road fly to the HUD: her icon plays as a piece lands, the key count changes as the key lands.
 	[Fact]
 	public void TheGirlButtonShowsAfterItsTimeAndSummonsTheGoddessAndPickedUpItemsLandOnTheHud()
 	{
@@ -84,6 +84,8 @@ public class RunTests
 		Assert.False(hud.girlBtnBoxColldier.enabled); // her cool-down
 
 		RunTo(132);
+		Until(() => hud.collectionGirlAni.activeSelf, 2); // a piece landed on her icon
+		Assert.True(hud.collectionGirlAni.activeSelf);
 		Until(() => hud.m_CarBtn.m_Label.text != keys, 2);
 		Assert.Equal((int.Parse(keys) + 1).ToString(), hud.m_CarBtn.m_Label.text);
 	}

@@ -177,7 +177,7 @@ public class CWaittingReviveWindow : CWindow
         Vo_CallBackChange ret = Service.instance.td_perseverance();
         
            
-        if (ret.error != null && ret.error.Count > 0 && ret.error[0] == "exception_23") {
+        if (ret.error != null && ret.error.Count > 0 && ret.error[0] == "exception_1") {
             openAlert(ret);
             Analysisor.sendEvt("Event_WaittingReviveWindow_YiLi_Error", ret.error[0]);
         }

@@ -56,10 +56,10 @@ public class OnlineTests
 	static int Gems() => Service.instance.p_getPlayerBasic().voPlayerInfo.getOwnItem("DJ_13").count;
 
 	[Fact]
-	public void TwoRunsPutTwoScoresOnTheBoardInOrderAndTheCelebrateWindowShowsThePlace()
+	public void TheBoardHoldsEachPlayerOnceWithTheBestRunAndTheCelebrateWindowShowsThePlacePassed()
 	{
 		ToMenu();
-		Rival("p1", "Bo", true, 900); Rival("p2", "Cy", false, 800); Rival("p3", "Di", false, 700);
+		Rival("p1", "Bo", true, 900); Rival("p2", "Cy", false, 800); Rival("p3", "Di", false, 700); Rival("p4", "Ed", true, 200);
 		Run(100);
 		Run(300);
 		Vo_RR_Submited<Vo_TopData> rr = CGame.instance.m_PlayingParams.mp_VoSubmited;
@@ -68,12 +68,13 @@ public class OnlineTests
 		var cw = (CCelebrateWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_Celebrate);
 		Assert.True(cw.m_RankingUpObj.activeSelf);
 		Assert.Equal("第4名", cw.me.m_txt_Rank.text);
-		Assert.Equal("100", cw.her.m_txt_Score.text);
+		Assert.Equal("200", cw.her.m_txt_Score.text);
+		Run(150);
 
 		ToBoard();
 		var w = (CFriendsTopListWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_FriendTopList);
-		Assert.Equal(new[] { "900", "800", "700", "300", "100" }, Rows(w).Select(r => r.m_txt_Score.text));
-		Assert.Equal(new[] { "Bo", "Cy", "Di", "Ann", "Ann" }, Rows(w).Select(r => r.m_txt_Name.text));
+		Assert.Equal(new[] { "900", "800", "700", "300", "200" }, Rows(w).Select(r => r.m_txt_Score.text));
+		Assert.Equal(new[] { "Bo", "Cy", "Di", "Ann", "Ed" }, Rows(w).Select(r => r.m_txt_Name.text));
 		Assert.Equal("4", Rows(w)[3].m_txt_Rank.text);
 	}
 

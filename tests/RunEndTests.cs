@@ -75,6 +75,16 @@ public class RunEndTests
 	}
 
 	[Fact]
+	public void TooLittleGoldToPersevereOpensTheAlertInsteadOfRunningOnForFree()
+	{
+		StartRun(() => { Run("type Cheats gold:-1950"); Run("click Cheats/Submit"); }); // 50 of the 100 it costs
+		UntilDead();
+		Click("CWaittingReviveWindow/BTN_1");
+		Assert.Equal((true, 50), (IsOpen(ENUMWINDOWID.Win_JustBuy), PlayerInfo.gold));
+		Assert.NotEqual(EnumGameState.Running, State);
+	}
+
+	[Fact]
 	public void TooFewGemsOfferGemsToBuy_APaidOfferRevives_AnUnpaidOneEndsTheRun()
 	{
 		StartRun(() => { Service.instance.gem_buyStoreItem(Service.instance.f_getPay(2)); Service.instance.gem_buyStoreItem(Service.instance.f_getPay(6)); });

@@ -118,7 +118,16 @@ namespace GameServerStandIn
 			long from = WeekStart(weeksBack), to = weeksBack == 0 ? long.MaxValue : WeekStart(weeksBack - 1);
 			List<Top> l;
 			if (topId == null || !boards.TryGetValue(topId, out l)) return new List<Top>();
-			return l.Where(t => t.time >= from && t.time < to).OrderByDescending(t => t.score).ToList();
+			return l.Where(t => t.time >= from && t.time < to).GroupBy(t => t.playerId).Select(Best).OrderByDescending(t => t.score).ToList();
+		}
+
+		// A player's row on a board: the best score of the runs, with the latest name, gender, icon and position.
+		static Top Best(IEnumerable<Top> runs)
+		{
+			Profile p = P(runs.First().playerId);
+			Top last = runs.Last(), r = runs.OrderByDescending(t => t.score).First().At(0);
+			r.playerName = p.name; r.male = p.male; r.icon = p.icon; r.x = last.x; r.y = last.y;
+			return r;
 		}
 
 		// A row as sent: its place, and the player's best of last week on that stage.
@@ -155,10 +164,10 @@ namespace GameServerStandIn
 			if (!boards.ContainsKey(t.topID)) boards[t.topID] = new List<Top>();
 			boards[t.topID].Add(t);
 			List<Top> after = Ranked(t.topID, 0);
-			int at = after.IndexOf(t);
+			int at = after.FindIndex(o => o.playerId == t.playerId);
 			r.totleIndex = after.Count;
 			r.myIndex = at + 1;
-			r.currPlayer = Row(t, at + 1);
+			r.currPlayer = Row(after[at], at + 1);
 			r.BeExceeded = at + 1 < after.Count ? Row(after[at + 1], at + 2) : null;
 			NoteRank(t.topID, t.playerId, at + 1);
 			return r;

@@ -145,8 +145,10 @@ public class OnlineTests
 		Type("CTalkingWindow/talkInput", "hello all");
 		Click("CTalkingWindow/m_FaYanBtn");
 		Assert.Equal(gems - 1, Gems());
+		Assert.Equal("9秒", ((CTalkingWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_Talking)).m_countDownTime.text); // the cool-down
 
 		Click("CTalkingWindow/m_ReturnBtn");
+		Assert.False(GameBoot.IsOpen(ENUMWINDOWID.Win_Talking));
 		Click("CFriendsTopListWindow/m_t_Btn_talk");
 		var talk = CWindowManager.GetWindow(ENUMWINDOWID.Win_Talking);
 		Assert.Equal(new[] { "hello all" }, talk.GetComponentsInChildren<CTalking_All>().Select(i => i.m_content.text));
@@ -170,6 +172,8 @@ public class OnlineTests
 		((Talk_Loader_Impl)Talk_Loader<Vo_TalkData>.instance).load_Talk_one(d => boards = d, null, new Vo_Chat_Message_FromClient { playerId = "p1" });
 		GameBoot.Run("wait 1");
 		Assert.Equal(("hi Bo", 1), (Assert.Single(boards).lastMess, boards[0].unread));
+		Click("CPrivateTalkWindow/BTN_1"); // back to the scores it came from
+		Assert.True(!GameBoot.IsOpen(ENUMWINDOWID.win_PrivateTalking) && GameBoot.IsOpen(ENUMWINDOWID.Win_TopScoreShowWindow));
 	}
 
 	[Fact]

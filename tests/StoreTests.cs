@@ -77,6 +77,8 @@ public class StoreTests
 		Assert.InRange((System.DateTime.Parse(expiry) - TimeGeter.getNow()).TotalDays, 29.9, 30);
 		Menu(data);
 		Click("CTopRightWindow/BTN_4");
+		var reward = Win<CVIPRewardWindow>(ENUMWINDOWID.Win_VIPReward);
+		Assert.Equal(("已购买VIP，领取今日奖励吧", "领取"), (reward.content.text, reward.m_RewardBtn.m_Label.text)); // words, not Viprwd_ keys
 		GameObject dot = Win<CTopRightWindow>(ENUMWINDOWID.Win_TopRight).vipBtn.m_Btn.m_Sprite.gameObject;
 		Assert.True(dot.activeSelf);
 		Click("CVIPRewardWindow/m_RewardBtn");
@@ -85,6 +87,20 @@ public class StoreTests
 		Assert.Equal("exception_35", Service.instance.vip_try2getReward().error[0]);
 		Menu(data);
 		Assert.Equal((2500, 35, false, expiry), (PlayerInfo.gold, Gems, Control_VIP.canReward(), PlayerPrefs.GetString("KEY_VIP_DateTimeR")));
+	}
+
+	// BTN_5 of the VIP window shows the perks view in place of its main panel; BTN_6 brings the panel back.
+	[Fact]
+	public void TheVIPPerksViewReplacesTheMainPanelUntilItIsClosed()
+	{
+		Menu();
+		Click("CFriendsTopListWindow/BTN_3");
+		var w = Win<CTeQuanWindow>(ENUMWINDOWID.Win_TeQuan);
+		Click("CTeQuanWindow/main/BTN_5");
+		Assert.True(w.m_Btns[5].gameObject.activeInHierarchy && !w.m_Btns[4].gameObject.activeInHierarchy);
+		Assert.Equal("500", w.m_rewardBtns[0].m_Label.text);
+		Click("CTeQuanWindow/BTN_6");
+		Assert.True(GameBoot.IsOpen(ENUMWINDOWID.Win_TeQuan) && w.m_Btns[4].gameObject.activeInHierarchy && !w.m_Btns[5].gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -134,7 +134,13 @@ public class Social_Android : Social
                     break;
                 }
             }
-        }, () => { });
+        }, () =>
+        {
+            if (gm != null)
+            {
+                gm(StrLoader.instance.getString("Share_S6_1"));
+            }
+        });
     }
 
     public override string getPlat()

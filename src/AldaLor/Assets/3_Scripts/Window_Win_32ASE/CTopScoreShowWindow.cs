@@ -262,7 +262,7 @@ public class DragCtrlor4FTL : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             tl = new TimeLen();
-            tl.mark(System.DateTime.Now.Ticks);
+            tl.mark(Time.time);
             srcPos = Input.mousePosition;//目标点置为玩家按下点
             isRun = true;//开启检测
         }
@@ -288,7 +288,7 @@ public class DragCtrlor4FTL : MonoBehaviour
             if (touch.phase == TouchPhase.Began)
             {
                 tl = new TimeLen();
-                tl.mark(System.DateTime.Now.Ticks);
+                tl.mark(Time.time);
                 srcPos = Input.mousePosition;//目标点置为玩家按下点
                 isRun = true;//开启检测
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public abstract class Location_OSCB : MonoBehaviour
 {
@@ -26,12 +27,12 @@ public abstract class Location_OSCB : MonoBehaviour
 
             if(location.longitude!=null)
             {
-                l_longitude = double.Parse(location.longitude);
+                l_longitude = double.Parse(location.longitude, CultureInfo.InvariantCulture);
             }
 
             if (location.latitude != null)
             {
-                l_latitude = double.Parse(location.latitude);
+                l_latitude = double.Parse(location.latitude, CultureInfo.InvariantCulture);
             }
 
             getLoc(new Vo_Location(l_longitude,l_latitude));

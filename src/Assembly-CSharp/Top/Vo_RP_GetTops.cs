@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class Vo_RP_GetTops
 {
@@ -32,8 +33,8 @@ public class Vo_RP_GetTops
     {
         if (vl != null)
         {
-            aim.x = vl.longitude.ToString();
-            aim.y = vl.latitude.ToString();
+            aim.x = vl.longitude.ToString(CultureInfo.InvariantCulture);
+            aim.y = vl.latitude.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class Vo_Top<T>
 {
@@ -42,8 +43,8 @@ public class Vo_Top<T>
     {
         if (vl != null)
         {
-            aim.x = vl.longitude.ToString() ;
-            aim.y = vl.latitude.ToString();
+            aim.x = vl.longitude.ToString(CultureInfo.InvariantCulture) ;
+            aim.y = vl.latitude.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

@@ -54,9 +54,10 @@ public abstract class Script_Player<T> : MonoBehaviour
     {
         if (scriptPlaying == null && vss != null && vss.Count > 0)
         {
-            this.onPLay(vss[0]);
+            var vs = vss[0];
             vss.RemoveAt(0);
-            if (vss.Count == 0)
+            this.onPLay(vs);
+            if (vss.Count == 0 && scriptPlaying == null)
             {
                 if (onPlayDone != null)
                 {
@@ -82,6 +83,11 @@ public abstract class Script_Player<T> : MonoBehaviour
         if (scriptPlaying != null && scriptPlaying.Equals(aim))
         {
             scriptPlaying = null;
+            if ((vss == null || vss.Count == 0) && onPlayDone != null)
+            {
+                onPlayDone(this);
+                clearPlayDone();
+            }
         }
     }
 }

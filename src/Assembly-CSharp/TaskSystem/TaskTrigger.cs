@@ -107,10 +107,12 @@ public abstract class TaskTrigger : IReadDefault, ISaveLoad
     {
         List<Vo_Task> init = JsonTooles.read<List<Vo_Task>>(ta);
         tasks.Clear();
+        tasksHT.Clear();
            
         foreach (Vo_Task t in init)
         {
             tasks.Add(t);
+            tasksHT[t.id] = t;
         }
 
     }
@@ -123,10 +125,12 @@ public abstract class TaskTrigger : IReadDefault, ISaveLoad
             if (init != null && init.Count>0)
             {
                 tasks.Clear();
+                tasksHT.Clear();
 
                 foreach (Vo_Task t in init)
                 {
                     tasks.Add(t);
+                    tasksHT[t.id] = t;
                 }
                 return true;
             }

@@ -310,7 +310,7 @@ public class ServiceUnit_Road : ServiceUnit_Base
 		{
 			Vo_ConstLoad vcl = Factory_ConstLoad.instance.getCL();
 			//0-02出现2次后 10%概率0来之2，一局只出现一次
-			if(this.num_roadRT_0_2 % vcl.rt_2_To_rt_0_2 == 0)
+			if(this.num_roadRT_0_2 % vcl.rt_2_To_rt_0_2 == 0 && this.num_roadRT_0_2 % vcl.rt_3_To_rt_0_2 != 0)
 			{
 				
 				if(!this.use_rt_2_To_rt_0_2)
@@ -573,7 +573,7 @@ public class ServiceUnit_Road : ServiceUnit_Base
 	 private List<Vo_RoadType> getF_RoadRandoms_RT_SP(string roadType, float speed)
 	{
 		List<Vo_RoadType> listVR = null;
-		if(this.useSTCity() || speed >= 22f)
+		if(this.useSTCity())
 		{
 			listVR =Factory_Road.instance.getRoad0ByRT_SP_ST(roadType, speed, "ST_2");
 		}
@@ -582,12 +582,12 @@ public class ServiceUnit_Road : ServiceUnit_Base
 			listVR = Factory_Road.instance.getRoad0ByRT_SP_ST(roadType, speed, "ST_1");
 		}
 		
-		if (listVR== null)
+		if (listVR== null || listVR.Count<1)
 		{	
 			listVR = Factory_Road.instance.getRoad0ByRT_SP(roadType, speed);
 		}
 		
-		if (listVR== null)
+		if (listVR== null || listVR.Count<1)
 		{
 			listVR = this.getF_RoadList_RT(roadType);
 		}

@@ -49,7 +49,10 @@ public class CLevelStoryWindow : CWindow {
             return false;
         }
         StopAllCoroutines();
-        setAlphaTo0(curTx);
+        if (curTx != null)
+        {
+            setAlphaTo0(curTx);
+        }
         return false;
     }
     void Start()

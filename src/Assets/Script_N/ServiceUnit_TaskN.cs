@@ -230,11 +230,14 @@ public class ServiceUnit_TaskN:ServiceUnit_Base
 				}
 				player.ownTaskNs.Add (new Vo_EntyTaskN (lss[i],0f,0f));
 				player.ownTaskNs.Add (new Vo_EntyTaskN (lss[k],0f,0f));
+				putGenerateId_daily (lss[i]);
+				putGenerateId_daily (lss[k]);
 			}
 		} else if (lss.Count > 0 && player.ownTaskNs.Count > 0) {
 			removeGenerateId_daily (player.ownTaskNs [0].id);
 			player.ownTaskNs.RemoveAt (0);
 			player.ownTaskNs.Add (new Vo_EntyTaskN (lss[0],0f,0f));
+			putGenerateId_daily (lss[0]);
 		}
 	}
 	

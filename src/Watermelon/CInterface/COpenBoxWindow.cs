@@ -274,7 +274,7 @@ public class COpenBoxWindow : CWindow
 				_str = StrLoader.instance.getString("ED_Item_S1");
 			}
 			
-			if (vo.rwObjId.Equals("DJ_8") ||
+			else if (vo.rwObjId.Equals("DJ_8") ||
 			    vo.rwObjId.Equals("DJ_9") ||
 			    vo.rwObjId.Equals("DJ_10") ||
 			    vo.rwObjId.Equals("DJ_11"))

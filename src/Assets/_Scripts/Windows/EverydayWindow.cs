@@ -464,7 +464,7 @@ public class EverydayWindow:CWindow{
 				_shortRtn = StrLoader.instance.getString("ED_Item_S1");
 			}
 
-			if( vo.rwObjId.Equals("DJ_8") || vo.rwObjId.Equals("DJ_9") || vo.rwObjId.Equals("DJ_10") || vo.rwObjId.Equals("DJ_11") )
+			else if( vo.rwObjId.Equals("DJ_8") || vo.rwObjId.Equals("DJ_9") || vo.rwObjId.Equals("DJ_10") || vo.rwObjId.Equals("DJ_11") )
 			{
 				_shortRtn = StrLoader.instance.getString("ED_Item_S4");
 				_shortRtn = string.Format(_shortRtn, _player.f_getItem(vo.rwObjId).itemName);

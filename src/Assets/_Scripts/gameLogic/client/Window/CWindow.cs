@@ -100,7 +100,10 @@ public abstract class CWindow : MonoBehaviour
 
             DisableChildrenWindow();
 
-            InactiveWindow();
+            if (null == m_AnimOnOpen)
+            {
+                InactiveWindow();
+            }
 
             if (null != m_AnimOnOpen)
             {

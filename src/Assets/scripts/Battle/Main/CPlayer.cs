@@ -843,7 +843,7 @@ public class CPlayer : MonoBehaviour
 						if (vo.c_speed > 0) {
 								ChangeCurSpeed (vo.c_speed);
 						}
-						if (vo.result.firstAppear) {
+						if (vo.result != null && vo.result.firstAppear) {
 								NotifyOnFirstHit (vo.result.collisionObjId, code);
 						}
 						if (vo.itemEffectChange.Count != 0) {
@@ -1085,7 +1085,7 @@ public class CPlayer : MonoBehaviour
             }
         }
 
-        verticalSpeed -= gravity * Time.smoothDeltaTime;
+        verticalSpeed -= gravity * Time.deltaTime;
 
         if (!characterController.isGrounded
             && !isFalling
@@ -1117,9 +1117,9 @@ public class CPlayer : MonoBehaviour
     {
         Vector3 pos = transform.position;
 
-        float newZ = z + (currentSpeed + addSpeed + addSprintSpeed) * Time.smoothDeltaTime;
+        float newZ = z + (currentSpeed + addSpeed + addSprintSpeed) * Time.deltaTime;
 
-        Vector3 movementVertical = verticalSpeed * Time.smoothDeltaTime * Vector3.up;
+        Vector3 movementVertical = verticalSpeed * Time.deltaTime * Vector3.up;
 
         Vector3 positionInTrack = Track.Instance.GetPosition(x, newZ);
 

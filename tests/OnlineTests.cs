@@ -86,6 +86,7 @@ public class OnlineTests
 		Say("p1", "Bo", "first"); Say("p2", "Cy", "second");
 		Run(500);
 		ToBoard();
+		GameBoot.Run("drag " + Cam + "CFriendsTopListWindow/StageView 10 0"); // too short to turn the stage: the board settles back on it
 		Tab("Btn_Friends");
 		Assert.Equal(new[] { "Ann" }, Rows(w).Select(r => r.m_txt_Name.text));
 		Tab("Btn_Location");

@@ -191,6 +191,7 @@ public class CFriendsTopListWindow : CWindow {
 		bool typeChanged = set2Buffer(typeID);
 		typeid = typeID;
 		if (typeChanged && sameTopID && m_currData != null) {
+			LoadingEnd();
 			return;
 		}
 		

@@ -108,8 +108,9 @@ public class XmlUtil
                 }
             }
         }
-        catch
+        catch (Exception ex)
         {
+            Logcat.LogError(ex.Message);
         }
     }
     /// <summary>

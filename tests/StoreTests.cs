@@ -115,6 +115,9 @@ public class StoreTests
 		Assert.Equal((1300, "R_2"), (PlayerInfo.gold, PlayerInfo.currRoleId));
 		GameBoot.Run("drag " + Cam + "CRoleInfoWindow/m_DragPanel -200 0"); // R_8: 30 gems, not bought
 		Assert.Equal("R_2", PlayerInfo.currRoleId);
+		var locked = new Dictionary<string, bool>(); // each role's "not unlocked" sprite
+		foreach (CRoleItem item in GameObject.Find(Cam + "CRoleInfoWindow/m_DragPanel/m_UIGrid").GetComponentsInChildren<CRoleItem>()) locked[item.vo.roleId] = item.m_UnSelectSprite.gameObject.activeSelf;
+		Assert.Equal((false, false, true), (locked["R_1"], locked["R_2"], locked["R_8"]));
 		Click("CRoleBottomWindow/m_ReturnBtn");
 		Menu(data);
 		Assert.Equal((1300, "R_2", 2), (PlayerInfo.gold, PlayerInfo.currRoleId, ((Vo_EntyRole)PlayerInfo.ownRolesH["R_1"]).level));

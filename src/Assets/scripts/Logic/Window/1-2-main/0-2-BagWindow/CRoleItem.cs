@@ -53,7 +53,7 @@ public class CRoleItem : MonoBehaviour
 
     void SetUnLocked(bool unLocked)
     {
-        m_UnSelectSprite.gameObject.SetActive(unLocked);
+        m_UnSelectSprite.gameObject.SetActive(!unLocked);
         if (!unLocked)
         {
             m_SelectSprite.gameObject.SetActive(false);

@@ -28,7 +28,10 @@ public class Clock : MonoBehaviour{
 		{
 			foreach(CountDown cd in delList)
 			{
-				CDs.Remove(cd.name);
+				if(CDs[cd.name] == cd)
+				{
+					CDs.Remove(cd.name);
+				}
 			}
 
 			delList.Clear();

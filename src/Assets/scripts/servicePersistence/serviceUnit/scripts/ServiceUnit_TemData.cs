@@ -375,7 +375,7 @@ public class ServiceUnit_TemData : ServiceUnit_Base {
 								return null;
 							}
 						}else {
-							return null;
+							continue;
 						}
 					case "usedProps":
 						if(type != null && type.Equals(vot.t_taskType)) {
@@ -387,7 +387,7 @@ public class ServiceUnit_TemData : ServiceUnit_Base {
 								return null;
 							}
 						}else {
-							return null;
+							continue;
 						}
 					case "rankingTask":
 						if(type != null && type.Equals(vot.t_taskType)) {
@@ -399,7 +399,7 @@ public class ServiceUnit_TemData : ServiceUnit_Base {
 								return null;
 							}
 						}else {
-							return null;
+							continue;
 						}
 					default:
 						return null;

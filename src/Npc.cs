@@ -103,7 +103,7 @@ public class Npc : MonoBehaviour {
 		}
 		float zPos = player.transform.position.z - zOffset;
 		transform.localPosition = new Vector3(xPos, yPos, zPos);
-		float yAngle = player.transform.rotation.y + yAngleOffset;
+		float yAngle = player.transform.eulerAngles.y + yAngleOffset;
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x, yAngle, transform.eulerAngles.z);
 	}
 

@@ -283,22 +283,42 @@ public class Lua_RALLEZO
 
     public double getDouble(string luaParametricName, double defaultValue)
     {
-
-        return lua.GetNumber(luaParametricName);
+        try
+        {
+            return lua.GetNumber(luaParametricName);
+        }
+        catch (Exception)
+        {
+            return defaultValue;
+        }
     }
 
 
     public int getInt(string luaParametricName, int defaultValue)
     {
-        double data = lua.GetNumber(luaParametricName);
-        return (int)data;
+        try
+        {
+            double data = lua.GetNumber(luaParametricName);
+            return (int)data;
+        }
+        catch (Exception)
+        {
+            return defaultValue;
+        }
     }
 
 
     public float getFloat(string luaParametricName, float defaultValue)
     {
-        double data = lua.GetNumber(luaParametricName);
-        return (float)data;
+        try
+        {
+            double data = lua.GetNumber(luaParametricName);
+            return (float)data;
+        }
+        catch (Exception)
+        {
+            return defaultValue;
+        }
     }
 
     public Hashtable getTable(string luaParametricName)

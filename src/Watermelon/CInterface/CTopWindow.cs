@@ -107,7 +107,7 @@ public class CLastWeekTopListWindow : CWindow
 		                                       	m_top_dragPanel.transform.localPosition.y,
 		                                       	m_top_dragPanel.transform.localPosition.z);
 		yield return new WaitForSeconds(0.1f);
-		bool center = (m_CFriendsTopItem != null && data.Count > 5);
+		bool center = (m_CFriendsTopItem != null && data != null && data.Count > 5);
 		center = center && m_CFriendsTopItem.m_itemData.index > 4;
 		if(center)
 		{

@@ -193,8 +193,9 @@ public class Factory_Road
 			for (int j = list.GetLowerBound (1); j <= list.GetUpperBound (1); j++) {
 				if (list [i, j] != null) 
 				{
-					foreach (Vo_Road vo in list [i, j])
+					for (int k = 0; k < list [i, j].Count; k++)
 					{
+						Vo_Road vo = list [i, j][k];
 						if (vo != null && vo.objectId != null && vo.objectId.Trim ().Length > 0) 
 						{//被赋值 首先判断存储物品是不是陷阱类
 							if (vo.objectId.Contains("YD_") || vo.objectId.Contains("LZ_")|| vo.objectId.Contains("JZ_"))

@@ -78,7 +78,8 @@ public class RunwayController : MonoBehaviour
     void LayBlock(GameObject block, float z)
     {
         Track track = Track.Instance;
-        BoxCollider ground = block.GetComponent<BoxCollider>() ?? block.AddComponent<BoxCollider>();
+        BoxCollider ground = block.GetComponent<BoxCollider>();
+        if (ground == null) ground = block.AddComponent<BoxCollider>();
         ground.isTrigger = false;
         ground.size = new Vector3(track.numberOfTracks * track.trackSpacing, 1f, m_BlockLength);
         ground.center = new Vector3(0f, -0.5f, m_BlockLength * 0.5f);

@@ -53,6 +53,11 @@ public class Locationer : MonoBehaviour
 			if (maxWait < 1) 
 			{
 				print("Timed out");
+
+				if(olf != null)
+				{
+					olf(Input.location.status);
+				}
 			}
 			// Connection has failed
 			
@@ -80,6 +85,11 @@ public class Locationer : MonoBehaviour
 		else 
 		{
 			Logcat.Log("LocationService.isEnabledByUser = " + ls.isEnabledByUser);
+
+			if(olf != null)
+			{
+				olf(ls.status);
+			}
 		}
 	}
 	

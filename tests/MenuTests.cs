@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameBoot;
 
-// Issue 8: new player, main menu, daily sign-in, tasks, activities, settings, notices, dialogs and cheats, driven as a player does.
+// New player, main menu, daily sign-in, tasks, activities, settings, notices, dialogs and cheats, driven as a player does.
 public class MenuTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameBoot;
 
-// Issue 9: leaderboards, score submission, chat and lucky draw through the game's windows and loaders, against the server stand-in.
+// Leaderboards, score submission, chat and lucky draw through the game's windows and loaders, against the server stand-in.
 public class OnlineTests
 {
 	// A fresh player at the main menu (gender chosen, tutorial skipped, named Ann), the server stand-in emptied.
@@ -30,7 +30,7 @@ public class OnlineTests
 		GameBoot.Run("wait 1");
 	}
 
-	// A run of the player on the chosen stage that ends with this score (the run's own play is issue 5's).
+	// A run of the player on the chosen stage that ends with this score (the run's own play is RunTests').
 	static void Run(float score)
 	{
 		Click("CFriendsTopListWindow/BTN_1", 0);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameBoot;
 
-// Issue 6: the end of a run as the player drives it from the main menu: pause, death and the revive window, game over, the open box.
+// The end of a run as the player drives it from the main menu: pause, death and the revive window, game over, the open box.
 public class RunEndTests
 {
 	static EnumGameState State => CGame.instance.state.state;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static GameBoot;
 
-// Issue 10: share and bind through the social bridge (Social_pnm → the activity stand-in → Social_OSCB_Impl).
+// Share and bind through the social bridge (Social_pnm → the activity stand-in → Social_OSCB_Impl).
 public class SocialTests
 {
 	const string Settings = "CFriendsTopListWindow/StageView/Stages/StageGrid(Clone)#0/m_SettingBtn";

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameBoot;
 
-// Issue 7: store, payment, VIP, roles, vehicles, start-game props, driven from the main menu as a player does.
+// Store, payment, VIP, roles, vehicles, start-game props, driven from the main menu as a player does.
 public class StoreTests
 {
 	static string Row(int i) => "CStoreItemWindow/m_Grid/m_ItemPrefab(Clone)#" + i + "/btn";

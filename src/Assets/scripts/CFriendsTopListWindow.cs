@@ -188,9 +188,9 @@ public class CFriendsTopListWindow : CWindow {
 	
 	public void top_LoadData(string typeID) {
 		GetFriendsCount();
-		bool typeChanged = set2Buffer(typeID);
+		bool sameType = set2Buffer(typeID);
 		typeid = typeID;
-		if (typeChanged && sameTopID && m_currData != null) {
+		if (sameType && sameTopID && m_currData != null) {
 			LoadingEnd();
 			return;
 		}

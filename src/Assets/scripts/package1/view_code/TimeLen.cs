@@ -1,16 +1,13 @@
-using UnityEngine;
-
 //时间长度:mark记下起点,getLen取到现在的长度
 public class TimeLen
 {
 	private long markTicks;
 	private float markTime;
 
-	//以Ticks(TimeGeter/DateTime)计:同时记下Time.time,之后也可用秒量
+	//以Ticks(TimeGeter/DateTime)计
 	public void mark(long ticks)
 	{
 		markTicks = ticks;
-		markTime = Time.time;
 	}
 
 	//以秒(Time.time)计

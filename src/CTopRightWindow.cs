@@ -126,13 +126,13 @@ public class CTopRightWindow : CWindow {
         switch (cu.m_BtnValue) {
             case ENUMBTNVALUE.BTN_1://加宝石
                 CWindowManager.DisableWindow(ENUMWINDOWID.Win_TeQuan, null);
-                CStoreMainWindow t_swmw_gold = (CStoreMainWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, this.gameObject);
-                t_swmw_gold.open(ENUMBTNVALUE.BTN_2, null); //2
+                CStoreMainWindow t_swmw_gem = (CStoreMainWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, this.gameObject);
+                t_swmw_gem.open(ENUMBTNVALUE.BTN_2, null); //2
                 break;
             case ENUMBTNVALUE.BTN_2://加金币
                 CWindowManager.DisableWindow(ENUMWINDOWID.Win_TeQuan, null);
-                CStoreMainWindow t_swmw_gem = (CStoreMainWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, this.gameObject);
-                t_swmw_gem.open(ENUMBTNVALUE.BTN_1, null);  //1
+                CStoreMainWindow t_swmw_gold = (CStoreMainWindow)CWindowManager.EnableWindow(ENUMWINDOWID.Win_Store, this.gameObject);
+                t_swmw_gold.open(ENUMBTNVALUE.BTN_1, null);  //1
                 break;
             case ENUMBTNVALUE.BTN_3://活动
                 CHuoDongWindow huodong = CWindowManager.EnableWindow(ENUMWINDOWID.Win_HuoDong, this.gameObject) as CHuoDongWindow;

@@ -17,18 +17,17 @@ public class ServiceUnit_TemData : ServiceUnit_Base {
 		if(voTd == null) {
 			string currStageId = getRPlayerStage();
 			Vo_Stage vo = Factory_Stage.instance.getStage(currStageId);
-			int forceMax = 0;
+			int scoreMax = 0;
 			if(vo == null)
 				vo = Factory_StageNovice.instance.getStageNovice();
-			forceMax += vo.score2Star3;
+			scoreMax += vo.score2Star3;
 			
-			int _scoreMax = forceMax;
 	        int _usedFourceMax = 0;
 	        _usedFourceMax += Factory_UIData.instance.vo.role_forceMax;
 	        _usedFourceMax += Factory_UIData.instance.vo.vehicle_forceMax;
 	        _usedFourceMax += Factory_ConstLoad.instance.getCL().dj21_forceMax;
 			
-			voTd = new Vo_TemporaryData(_scoreMax, _usedFourceMax);
+			voTd = new Vo_TemporaryData(scoreMax, _usedFourceMax);
 			setIngTaskNs();
 		}
 	}

@@ -79,10 +79,10 @@ public class CLevelStoryWindow : CWindow {
         getCurTx();
         Vo_PlayerInfo pp = cb.voPlayerInfo;
         Vo_EntyStage vos = pp.ownStagesH[curStageId] as Vo_EntyStage;
-        bool isXiangCun = (vos != null && vos.playTimes != 0 && vos.stageId.Equals(WuJin))?true:false;
-        bool isCity = (vos != null && vos.playTimes != 0 && vos.stageId.Equals(XiangCun)) ? true : false;
-        bool isWuJin = (vos != null && vos.playTimes != 0 && vos.stageId.Equals(City)) ? true : false;
-        if (isXiangCun || isCity|| isWuJin|| curStageId.Equals("99999"))
+        bool isWuJin = (vos != null && vos.playTimes != 0 && vos.stageId.Equals(WuJin))?true:false;
+        bool isXiangCun = (vos != null && vos.playTimes != 0 && vos.stageId.Equals(XiangCun)) ? true : false;
+        bool isCity = (vos != null && vos.playTimes != 0 && vos.stageId.Equals(City)) ? true : false;
+        if (isWuJin || isXiangCun|| isCity|| curStageId.Equals("99999"))
         {
             startGame();
         }

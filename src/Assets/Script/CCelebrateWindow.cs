@@ -25,10 +25,10 @@ public class CCelebrateWindow : CWindow
 			return false;
 		}
 		bool bool_orderList_Null = IsNull(CGame.instance.m_PlayingParams.mp_VoSubmited);
-		bool bool_isTop3 = false;
+		bool bool_hasRanking = false;
 		if(!bool_orderList_Null)
 		{
-			bool_isTop3 = true;
+			bool_hasRanking = true;
 		}
 	
 		bool bool_TopRanking_Enough = false;	//默认为false
@@ -38,7 +38,7 @@ public class CCelebrateWindow : CWindow
 			bool_TopRanking_Enough = true;
 		}
 	
-		if(bool_isTop3 || bool_TopRanking_Enough)
+		if(bool_hasRanking || bool_TopRanking_Enough)
 		{
 			m_Top3Obj.SetActive(bool_TopRanking_Enough);
 			m_RankingUpObj.SetActive(!bool_TopRanking_Enough);

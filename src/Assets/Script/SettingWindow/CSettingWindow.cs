@@ -110,11 +110,11 @@ public class CSettingWindow : CWindow
 
     void ShowGiveScoreView()
     {
-        bool deLine = Application.platform == RuntimePlatform.IPhonePlayer;
+        bool isIPhone = Application.platform == RuntimePlatform.IPhonePlayer;
         mPPBtn.SetActive(false);
-        mScoreNot.SetActive(deLine);
+        mScoreNot.SetActive(isIPhone);
 
-        if (deLine)
+        if (isIPhone)
         {
             Vo_Reward rewardInfo = Service.instance.score_showScoreReward();
             if (rewardInfo != null)

@@ -205,9 +205,9 @@ public class CGameOverWindow : CWindow
             topID = vtd.currStageId
         }, new Vo_TopData(Service.instance.p_getPlayerInfo().voPlayerInfo, vtd,Control_VIP.getDateTimeR()));
 
-        string s15 = Service.instance.f_getLevelConfig(voER.level).name;
+        string levelTitle = Service.instance.f_getLevelConfig(voER.level).name;
         string charName = Service.instance.f_getRole(pinfo.currRoleId).name;
-        m_WonView.show(vtd.score, vtd.batterMax, vtd.gold, vtd.star, s15,charName);
+        m_WonView.show(vtd.score, vtd.batterMax, vtd.gold, vtd.star, levelTitle,charName);
 
         showView(m_WonView);
 
@@ -224,8 +224,8 @@ public class CGameOverWindow : CWindow
     private void show_Lose(Vo_PlayerInfo pinfo, Vo_TemporaryData vtd)
     {
         Vo_EntyRole voER = (Vo_EntyRole)pinfo.ownRolesH[vtd.currRId];
-        string s15 = Service.instance.f_getLevelConfig(voER.level).name;
-        m_LostView.show(vtd.score, vtd.batter, vtd.gold, s15, pinfo.palyerName);
+        string levelTitle = Service.instance.f_getLevelConfig(voER.level).name;
+        m_LostView.show(vtd.score, vtd.batter, vtd.gold, levelTitle, pinfo.palyerName);
 
         Vo_Top<Vo_TopData>.setData(new Vo_Top<Vo_TopData>()
         {

@@ -393,8 +393,7 @@ public class ServiceUnit_Road : ServiceUnit_Base
 			{
 				if(v1 != null && v1.objectId != null && v1.objectId.Trim().Length > 0 && !v1.objectId.Contains("DJ_"))
 				{
-					Vo_Road vr = v1;
-					rList.Add(vr.cloneVo());
+					rList.Add(v1.cloneVo());
 				}
 			}
 			DList = null;
@@ -406,10 +405,10 @@ public class ServiceUnit_Road : ServiceUnit_Base
 		else if (list.Count == 1)
 		{
 			//random
-			Vo_Road templist = list[0];
-			if (templist != null && templist.objectId != null && templist.objectId.Trim().Length > 0) 
+			Vo_Road onlyRoad = list[0];
+			if (onlyRoad != null && onlyRoad.objectId != null && onlyRoad.objectId.Trim().Length > 0) 
 			{
-				vor = ramdonVoRoad(templist);
+				vor = ramdonVoRoad(onlyRoad);
 				if (vor != null)
 				{
 					rList.Add(vor);

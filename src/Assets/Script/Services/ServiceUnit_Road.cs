@@ -63,7 +63,7 @@ public class ServiceUnit_Road : ServiceUnit_Base
 	/*初始化地图*/
 	private void initData(string stage)
 	{
-		if(Service.roadM != 0)
+		if(Service.roadM != ENUMTestState.Normal)
 		{
 			List<Vo_RoadType> temp = this.getF_RoadListTest();
 			this.maxCount = temp.Count;

@@ -55,7 +55,7 @@ public class Service
     const int mc_MinRoadLength2Start = 0;
 
     List<float> scorePool4Batter = new List<float>();
-    public static ENUMTestState roadM = 0;
+    public static ENUMTestState roadM = ENUMTestState.Normal;
     private bool road_dj12ToDj7 = false;
 
     private List<Vo_Road>[,] m_CurtRoadData = null;

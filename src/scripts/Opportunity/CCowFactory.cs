@@ -11,22 +11,22 @@ public class CCowFactory : CObstacleFactory
     {
         Vector3 basePoint = GetBasePoint(roadLeftBottomPoint, posOffset);
 
-        int xYi = vRoad.count;
-        for (int i = 0; i < xYi; i++ )
+        int cowCount = vRoad.count;
+        for (int i = 0; i < cowCount; i++ )
         {
-            GameObject resultTruck = CGOPool.instance.CreateObj(strType, m_ObstaclePrefab.gameObject, nCacheInPoolNum, CGOPool.EnumObjType.Type_Obstacle);
-            CCow truckComponent = resultTruck.GetComponent<CCow>();
-            if (null != truckComponent)
+            GameObject resultCow = CGOPool.instance.CreateObj(strType, m_ObstaclePrefab.gameObject, nCacheInPoolNum, CGOPool.EnumObjType.Type_Obstacle);
+            CCow cowComponent = resultCow.GetComponent<CCow>();
+            if (null != cowComponent)
             {
                 Vector3 v3 = Vector3.zero;
-                if (xYi > 1)
+                if (cowCount > 1)
                 {
                     v3 = new Vector3(0, 0, CalcJumpLength(CPlayer.Instance.currentSpeed - vRoad.speed, CPlayer.Instance.jumpHeight) * i);
                 }
-                truckComponent.Init(vo, basePoint + v3, vRoad.speed);
+                cowComponent.Init(vo, basePoint + v3, vRoad.speed);
                 if (null != obsTrigger)
                 {
-                    obsTrigger.AddTriggerTarget(truckComponent);
+                    obsTrigger.AddTriggerTarget(cowComponent);
                 }    
             }
             else

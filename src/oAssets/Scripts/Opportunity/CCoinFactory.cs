@@ -19,8 +19,8 @@ public class CCoinFactory : CAssistItemFactory
         else
         {
             //如果是曲袋跳，填充每个位置
-            int xYi = vRoad.arrAPos.Count;
-            for (int i = 0; i < xYi; i++)
+            int aPosCount = vRoad.arrAPos.Count;
+            for (int i = 0; i < aPosCount; i++)
             {
                 if (0 != vRoad.arrAPos[i])
                 {

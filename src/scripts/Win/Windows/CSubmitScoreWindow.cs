@@ -74,7 +74,7 @@ public class CSubmitScoreWindow : CWindow
         top.playerId = pinfo.playerId;
         top.playerName = pinfo.palyerName;
         top.male = pinfo.man.ToString();
-        top.score = Mathf.RoundToInt((float)vtd.score);
+        top.score = Mathf.RoundToInt(vtd.score);
         top.topID = vtd.currStageId;
 
         Vo_Top<Vo_TopData>.setData(top, new Vo_TopData(Service.instance.p_getPlayerInfo().voPlayerInfo, vtd,Control_VIP.getDateTimeR()));

@@ -109,7 +109,7 @@ public class CTalking_One : MonoBehaviour {
     private string changeTime(long time_JAVA_Long) {
         DateTime dtFrom1970 = new DateTime(1970, 1, 1, 0, 0, 0);
         long lTicks = dtFrom1970.Ticks;
-        long ticks1 = lTicks + (time_JAVA_Long * 10000);
+        long ticks1 = lTicks + (time_JAVA_Long * TimeSpan.TicksPerMillisecond);
         DateTime dt = new DateTime(ticks1).AddHours(8);
         string dt_str = dt.ToString(format);
         return dt_str;

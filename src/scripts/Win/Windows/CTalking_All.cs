@@ -21,7 +21,7 @@ public class CTalking_All : MonoBehaviour {
     {
         System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0);
         long t = startTime.Ticks;
-        long tt = t + (long)time_JAVA_Long * 10000;
+        long tt = t + time_JAVA_Long * TimeSpan.TicksPerMillisecond;
         System.DateTime dt = new System.DateTime(tt).AddHours(8);   //C#中的时间要加上8小时转化成北京时间
         return dt.ToString(format);
     }

@@ -23,8 +23,8 @@ public class COpenBoxWindow : CWindow
 	public GameObject	m_ViewOnGetBox;
 	private ENUMOPENFROM_BINGO	m_OpenReason;	
 	public UILabel	m_GoodLuckLabel;
-	private	Color blueColor = new Color(148f/255f, 148f/255f, 148f/255f);
-	private	Color greenColor = new Color(255f/255f, 98f/255f, 21f/255f);
+	private	Color grayColor = new Color(148f/255f, 148f/255f, 148f/255f);
+	private	Color orangeColor = new Color(255f/255f, 98f/255f, 21f/255f);
 	public	PlayMakerFSM	m_ItweenFSM;
 	public	CUIButton[]	m_GiftTypes;
 	private int		m_GiftTypeRet;

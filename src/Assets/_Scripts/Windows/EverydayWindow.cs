@@ -32,9 +32,9 @@ public class EverydayWindow:CWindow{
 	
 	public CUIButton m_LeaveBtn;
 	
-	private Color blueColor = new Color(148f / 255f, 148f / 255f, 148f / 255f);//非可领取状态灰色
+	private Color grayColor = new Color(148f / 255f, 148f / 255f, 148f / 255f);//非可领取状态灰色
 	
-	private Color greenColor = new Color(255f / 255f, 98f / 255f, 21f / 255f);//可领取状态橙色
+	private Color orangeColor = new Color(255f / 255f, 98f / 255f, 21f / 255f);//可领取状态橙色
 
 	private Clock clock;
 
@@ -665,9 +665,9 @@ public class EverydayWindow:CWindow{
 				ind++;
 			}
 		}
-		m_bingoCount_bg[0].color =  today >= 1 && today < 3 ? greenColor : blueColor;
-		m_bingoCount_bg[1].color =  today >= 3 && today < 5 ? greenColor : blueColor;
-		m_bingoCount_bg[2].color =  today >= 5 ? greenColor : blueColor;
+		m_bingoCount_bg[0].color =  today >= 1 && today < 3 ? orangeColor : grayColor;
+		m_bingoCount_bg[1].color =  today >= 3 && today < 5 ? orangeColor : grayColor;
+		m_bingoCount_bg[2].color =  today >= 5 ? orangeColor : grayColor;
 	}	
 
 	public bool try2Skip()

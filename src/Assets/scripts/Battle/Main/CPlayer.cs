@@ -580,7 +580,7 @@ public class CPlayer : MonoBehaviour
 		trackMovement = move;
 		trackMovementNext = 0;
 
-		int newTrackIndex = (int)(trackIndexTarget + move);
+		int newTrackIndex = trackIndexTarget + move;
 
 		float trackChangeIndexDistance = Mathf.Abs((float)newTrackIndex - trackIndexPosition);
 		float trackIndexPositionBegin = trackIndexPosition;
@@ -1010,7 +1010,7 @@ public class CPlayer : MonoBehaviour
         }
         else
         {
-            ChangeDashSpeed(9.0f);
+            ChangeDashSpeed(dashSpeed);
             NotifyOnDash();
             CameraController.Instance.StartMoveBack();
             isDashing = true;

@@ -453,7 +453,7 @@ public class EverydayWindow:CWindow{
 	/*show what you got*/
 	private string getReward( Vo_Reward vo )
 	{
-		Service _player = Service.instance;
+		Service service = Service.instance;
 		
 		string _shortRtn = null;
 		
@@ -467,33 +467,33 @@ public class EverydayWindow:CWindow{
 			else if( vo.rwObjId.Equals("DJ_8") || vo.rwObjId.Equals("DJ_9") || vo.rwObjId.Equals("DJ_10") || vo.rwObjId.Equals("DJ_11") )
 			{
 				_shortRtn = StrLoader.instance.getString("ED_Item_S4");
-				_shortRtn = string.Format(_shortRtn, _player.f_getItem(vo.rwObjId).itemName);
+				_shortRtn = string.Format(_shortRtn, service.f_getItem(vo.rwObjId).itemName);
 			}
 			else
 			{
-				_shortRtn = _player.f_getItem( vo.rwObjId ).itemName;
+				_shortRtn = service.f_getItem( vo.rwObjId ).itemName;
 			}
 		}
 		else if( vo.rwObjId.Contains("R_") )
 		{
 			if(!vo.rwUnlock)
 			{
-				_shortRtn = string.Format(StrLoader.instance.getString("ED_Item_S2"), _player.f_getRole( vo.rwObjId ).name );
+				_shortRtn = string.Format(StrLoader.instance.getString("ED_Item_S2"), service.f_getRole( vo.rwObjId ).name );
 			}
 			else
 			{
-				return string.Format(StrLoader.instance.getString("ED_Item_S3"), _player.f_getRole( vo.rwObjId ).name );
+				return string.Format(StrLoader.instance.getString("ED_Item_S3"), service.f_getRole( vo.rwObjId ).name );
 			}
 		}
 		else if( vo.rwObjId.Contains("ZJ_") )
 		{
 			if(!vo.rwUnlock)
 			{
-				_shortRtn = string.Format(StrLoader.instance.getString("ED_Item_S2"), _player.f_getVehicle( vo.rwObjId ).name );
+				_shortRtn = string.Format(StrLoader.instance.getString("ED_Item_S2"), service.f_getVehicle( vo.rwObjId ).name );
 			}
 			else
 			{
-				return string.Format(StrLoader.instance.getString("ED_Item_S3"), _player.f_getVehicle( vo.rwObjId ).name );
+				return string.Format(StrLoader.instance.getString("ED_Item_S3"), service.f_getVehicle( vo.rwObjId ).name );
 			}
 		}
 		else
@@ -752,9 +752,9 @@ public class EverydayWindow:CWindow{
 		
 		Vo_RP_GetTops.setLocation( _vo, null );
 		
-		string theGZip_byte_json = JsonTooles.write (_vo);
+		string requestJson = JsonTooles.write (_vo);
 		
-		byte[] sendBytes = ZipUtil.CompressIt (theGZip_byte_json);
+		byte[] sendBytes = ZipUtil.CompressIt (requestJson);
 
 		return WebUtil.http( Top_Loader<Vo_TopData>.instance.Url_GetTopInfo, sendBytes,
 		                     (WWW www) =>

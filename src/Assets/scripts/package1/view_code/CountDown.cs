@@ -54,7 +54,7 @@ public class CountDown
 	public virtual void runInLoop(float now)
 	{
 
-		float pass = this.remainingTime();
+		float remind = this.remainingTime();
 
 		if(deRunInLoop != null)
 
@@ -62,12 +62,12 @@ public class CountDown
 			
 			if(startTime > 0f)
             {
-				deRunInLoop(now-this.startTime, pass, now);
+				deRunInLoop(now-this.startTime, remind, now);
 			
 			}else
             {
 
-				deRunInLoop(-1f, pass, now);
+				deRunInLoop(-1f, remind, now);
 			}
 		}
 
@@ -87,10 +87,10 @@ public class CountDown
 			
 				if(startTime > 0f)
                 {
-					deRunOnSecond(now - this.startTime, pass, now);
+					deRunOnSecond(now - this.startTime, remind, now);
 				}else
                 {
-					deRunOnSecond(-1f, pass, now);
+					deRunOnSecond(-1f, remind, now);
 				}
 
 				tl = null;

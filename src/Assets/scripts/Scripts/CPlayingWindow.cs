@@ -866,14 +866,14 @@ public class CPlayingWindow : CWindow {
 	
 	void OnPlayerUpdateLichengProgress(){
 		Vo_CallBackList voListCalc = Service.instance.r_getRoadsSS();
-		int forceMax = voListCalc.roadMax;
-		int forceValue = (int)voListCalc.roadSurplus;
+		int roadMax = voListCalc.roadMax;
+		int roadLeft = (int)voListCalc.roadSurplus;
 			
 		Ani_ProgressBar apb = m_Progress_liCheng.gameObject.GetComponent<Ani_ProgressBar>();
 		if (apb == null) {
 			apb = m_Progress_liCheng.gameObject.AddComponent<Ani_ProgressBar>();
 		}
-		apb.startProAni(forceMax, forceValue, evt_OnDone_LiCheng);
+		apb.startProAni(roadMax, roadLeft, evt_OnDone_LiCheng);
 	}
 	
 	void evt_OnDone_LiCheng(){
@@ -1026,15 +1026,15 @@ public class CPlayingWindow : CWindow {
 	int nCount_oil=-1;
 	void OnPlayerUpdateOil(Vo_CallBackChange theVo, bool isforce)
 	{
-		int vect = 0;
+		int oilCount = 0;
 		Vo_EntyItem vo_oil = theVo.voPlayerInfo.getOwnItem("DJ_15");
 		if (vo_oil != null) {
-			vect = vo_oil.count;
+			oilCount = vo_oil.count;
 		}
-		if(nCount_oil != vect || isforce) {
-			nCount_oil = vect;
-			m_CarBtn.SetText(vect==0? Service.instance.f_getConstLoad().useVGem.ToString() : vect.ToString());
-			setIcon(vect, m_CarBtn, m_icon_baoshiGo[1], m_icon_BGPoint[1], m_txt_numberGo[1]);
+		if(nCount_oil != oilCount || isforce) {
+			nCount_oil = oilCount;
+			m_CarBtn.SetText(oilCount==0? Service.instance.f_getConstLoad().useVGem.ToString() : oilCount.ToString());
+			setIcon(oilCount, m_CarBtn, m_icon_baoshiGo[1], m_icon_BGPoint[1], m_txt_numberGo[1]);
 		}
 	}
 	
@@ -1138,7 +1138,7 @@ public class CPlayingWindow : CWindow {
 	void OnPlayerUpdateScore(Vo_TemporaryData result) {
 		if (result != null) {
 			int score = (int)System.Math.Round(result.score);
-			m_ScoreLabel.Set((int)score);
+			m_ScoreLabel.Set(score);
 			m_ScoreLabel_B.setText(score.ToString());
 			
 			OnPlayerUpdateStarNum(result.star);
@@ -1174,13 +1174,13 @@ public class CPlayingWindow : CWindow {
 	void OnPlayerUpdateScoreProgress(Vo_TemporaryData result)
 	{
 		if (this.gameObject.activeSelf && m_Panel_Score.gameObject.activeSelf) {
-			int forceValue = (int)result.score;
-			int forceMax = result.scoreMax;
+			int score = (int)result.score;
+			int scoreMax = result.scoreMax;
 			Ani_ProgressBar apb = m_Progress_Score.gameObject.GetComponent<Ani_ProgressBar>();
 			if (apb == null) {
 				apb = m_Progress_Score.gameObject.AddComponent<Ani_ProgressBar>();
 			} 
-			apb.startProAni(forceMax, forceValue);
+			apb.startProAni(scoreMax, score);
 		}
 	}
 	

@@ -112,10 +112,10 @@ public class CWaittingReviveWindow : CWindow
         this.initCount = initCount;
         SpriteTools.setPicNumber(sp_daoJiShi, initCount);
 
-        cd = new CountDown(Clock.getInstance().getGMTTime() + initCount * 1f);
+        cd = new CountDown(Clock.getInstance().getGMTTime() + initCount * Clock.tSecond);
 
         cd.deRunInLoop = (pass, remind,now) => {
-            SpriteTools.setPicNumber(sp_daoJiShi, Mathf.RoundToInt(remind / 1));
+            SpriteTools.setPicNumber(sp_daoJiShi, Mathf.RoundToInt(remind / Clock.tSecond));
         };
         cd.deRunOnSecond = (pass, remind, now) =>
         {

@@ -433,9 +433,9 @@ public class CPlayingWindow : CWindow {
 			GameObject.Destroy(tp);
 			SpriteTools.setPicNumber(m_bg_s, initCount);
 			
-			cd = new CountDown(Clock.getInstance().getGMTTime()+ initCount*1f );
+			cd = new CountDown(Clock.getInstance().getGMTTime()+ initCount*Clock.tSecond );
 			cd.deRunInLoop = delegate(float pass, float remind, float now) {
-				SpriteTools.setPicNumber(m_bg_s, Mathf.RoundToInt(remind/1f));
+				SpriteTools.setPicNumber(m_bg_s, Mathf.RoundToInt(remind/Clock.tSecond));
 				dieOrVictory();
 			};
 			

@@ -660,7 +660,7 @@ public class Service
                 case "strong":
                     if (num > 0)// time
                     {
-                        Clock.getInstance().addItemCD("DJ_5", new CD_UseDJ(Clock.getInstance().getGMTTime() + num * 1f, "DJ_5"));
+                        Clock.getInstance().addItemCD("DJ_5", new CD_UseDJ(Clock.getInstance().getGMTTime() + num * Clock.tSecond, "DJ_5"));
                         PropertyController.Instance.ShowPropertyEffect(new Vo_ItemEffect(this.f_getItem("DJ_5")));
                     }
                     break;
@@ -796,8 +796,8 @@ public class Service
     private void collisionDJFTime(Vo_ItemEffect voie, int timeBonus, int itemTime)
     {
         float actionTime = 0;
-        if (itemTime == 0) { actionTime = voie.actionTime * 1f; }
-        else { /*不为0时则为复原时复用*/ actionTime = itemTime * 1f; }
+        if (itemTime == 0) { actionTime = voie.actionTime * Clock.tSecond; }
+        else { /*不为0时则为复原时复用*/ actionTime = itemTime * Clock.tSecond; }
 
         //---角色增加道具使用时间---
         Vo_Role role = su_role.getPlayerRole4C();
@@ -810,7 +810,7 @@ public class Service
                 case "DJ_3":
                 case "DJ_5":
                 case "DJ_23":
-                    if (role.passiveSkillId.Equals(voie.id)) { actionTime += role.psAddTimes * 1f; }
+                    if (role.passiveSkillId.Equals(voie.id)) { actionTime += role.psAddTimes * Clock.tSecond; }
                     break;
                 default:
                     break;
@@ -818,7 +818,7 @@ public class Service
         }
         if (!voie.id.Equals("DJ_1"))
         {
-            actionTime += timeBonus * 1f;
+            actionTime += timeBonus * Clock.tSecond;
             actionTime *= propsTimeCoefficient();
         }
         if (Clock.getInstance().containItemCD(voie.id))//--DJ持续时间切换--
@@ -1203,7 +1203,7 @@ public class Service
             else if (su_temData.usingVehicles())
             {
                 crashedV(ref cbc);
-                float cdiTime = f_getConstLoad4C().interval_V * 1f;
+                float cdiTime = f_getConstLoad4C().interval_V * Clock.tSecond;
                 Clock.getInstance().addI_V_CD(new CD_Interval_V(Clock.getInstance().getGMTTime() + cdiTime));
                 su_temData.resetForceMax(td_getForceMax());
             }
@@ -1291,7 +1291,7 @@ public class Service
             else
             {
                 crashedV(ref cbc);
-                float cdiTime = f_getConstLoad4C().interval_V * 1f;
+                float cdiTime = f_getConstLoad4C().interval_V * Clock.tSecond;
                 Clock.getInstance().addI_V_CD(new CD_Interval_V(Clock.getInstance().getGMTTime() + cdiTime));
                 su_temData.resetForceMax(td_getForceMax());
                 td_setScore(voo.s_Crash * scoreC);
@@ -1346,7 +1346,7 @@ public class Service
             else
             {
                 crashedV(ref cbc);
-                float cdiTime = f_getConstLoad4C().interval_V * 1f;
+                float cdiTime = f_getConstLoad4C().interval_V * Clock.tSecond;
                 Clock.getInstance().addI_V_CD(new CD_Interval_V(Clock.getInstance().getGMTTime() + cdiTime));
                 su_temData.resetForceMax(td_getForceMax());
                 td_setScore(voo.s_Crash * scoreC);
@@ -1401,7 +1401,7 @@ public class Service
             else if (su_temData.usingVehicles())
             {
                 crashedV(ref cbc);
-                float cdiTime = f_getConstLoad4C().interval_V * 1f;
+                float cdiTime = f_getConstLoad4C().interval_V * Clock.tSecond;
                 Clock.getInstance().addI_V_CD(new CD_Interval_V(Clock.getInstance().getGMTTime() + cdiTime));
                 su_temData.resetForceMax(td_getForceMax());
                 checkBatter(voo, scoreC, ref cbc);
@@ -3379,7 +3379,7 @@ public class Service
     /// <param name="voie"></param>
     private void sgd_dj20(Vo_ItemEffect voie)
     {
-        float itemTime = voie.increaseTimes * 1f;
+        float itemTime = voie.increaseTimes * Clock.tSecond;
         itemTime *= propsTimeCoefficient();
         if (Clock.getInstance().containItemCD(voie.id) &&
             Clock.getInstance().getItemCD(voie.id).remainingTime() > 0)
@@ -3834,7 +3834,7 @@ public class Service
         if (!Clock.getInstance().containItemCD(voie.id) && f_getConstLoad4C().timeResurrectionP > 0)
         {
             Clock.getInstance().addItemCD(voie.id, new CD_UseDJ(Clock.getInstance().getGMTTime()
-             + f_getConstLoad4C().timeResurrectionP * 1f, voie.id));
+             + f_getConstLoad4C().timeResurrectionP * Clock.tSecond, voie.id));
         }
         cbc.itemEffectChange.Add(voie);
         cbc.voPlayerChange.c_items.Add(new Vo_EntyItem(consumptionID, -1 * consumptionCount));
@@ -3939,7 +3939,7 @@ public class Service
             }
             else if (key.Contains("G_"))//--G
             {
-                float cdiTime = instance.f_getConstLoad4C().interval_G * 1f;
+                float cdiTime = instance.f_getConstLoad4C().interval_G * Clock.tSecond;
 
                 if (Clock.getInstance().containGoddessCD(key))
                 {
@@ -4377,18 +4377,18 @@ public class Service
         ps_GTime(ref psAddTimes);
         if (Clock.getInstance().containGoddessCD(su_goddess.getCurrGId()))//use the new time of same goddess
         {
-            Clock.getInstance().getGoddessCD(su_goddess.getCurrGId()).updateAimTime((vog.actionTime + psAddTimes) * 1f);
+            Clock.getInstance().getGoddessCD(su_goddess.getCurrGId()).updateAimTime((vog.actionTime + psAddTimes) * Clock.tSecond);
             if (!sgd_containsKey("DJ_27"))//不使用这个效果
             {
-                float cdiTime = instance.f_getConstLoad4C().interval_G * 1f;
-                Clock.getInstance().getI_G_CD().updateAimTime(Clock.getInstance().getGMTTime() + cdiTime + (vog.actionTime + psAddTimes) * 1f);
+                float cdiTime = instance.f_getConstLoad4C().interval_G * Clock.tSecond;
+                Clock.getInstance().getI_G_CD().updateAimTime(Clock.getInstance().getGMTTime() + cdiTime + (vog.actionTime + psAddTimes) * Clock.tSecond);
             }
         }
         else
         {
-            float aimTime = (vog.actionTime + psAddTimes) * 1f + theDJremainingTime;
+            float aimTime = (vog.actionTime + psAddTimes) * Clock.tSecond + theDJremainingTime;
             CD_Goddess cd_G = new CD_Goddess(Clock.getInstance().getGMTTime() + aimTime, gId);
-            float cdiTime = instance.f_getConstLoad4C().interval_G * 1f;
+            float cdiTime = instance.f_getConstLoad4C().interval_G * Clock.tSecond;
 
             if (!sgd_containsKey("DJ_27"))//不使用这个效果
             {

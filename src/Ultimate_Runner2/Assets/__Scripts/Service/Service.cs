@@ -286,7 +286,7 @@ public class Service
             vo.award = true;
             vo.canAward = false;
             vo.status = Vo_Activity.EnumStatus.Type_2;
-            var cdi = (int)((dt.ToFileTime() - now.ToFileTime()) / 10000000L);
+            var cdi = (int)((dt.ToFileTime() - now.ToFileTime()) / CD_Activity.tSecond);
             Clock.getInstance().addActivityCD(vo.id, new CD_Activity(Clock.getInstance().getGMTTime() + cdi, vo.id));
         }
         vo.des = string.Format(vo.des, friendNum.ToString());
@@ -543,7 +543,7 @@ public class Service
             {
                 vo.canAward = false;
                 vo.status = Vo_Activity.EnumStatus.Type_2;
-                var cdi = (int)((edt.ToFileTime() - now.ToFileTime()) / 10000000L);
+                var cdi = (int)((edt.ToFileTime() - now.ToFileTime()) / CD_Activity.tSecond);
                 Clock.getInstance().addActivityCD(vo.id, new CD_Activity(Clock.getInstance().getGMTTime() + cdi, vo.id));
             }
         }
@@ -610,7 +610,7 @@ public class Service
                     else
                     {
                         vo.status = Vo_Activity.EnumStatus.Type_2;
-                        var cdi = (int)((nowAdd1Min.ToFileTime() - now.ToFileTime()) / 10000000L);
+                        var cdi = (int)((nowAdd1Min.ToFileTime() - now.ToFileTime()) / CD_Activity.tSecond);
                         Clock.getInstance().addActivityCD(vo.id, new CD_Activity(Clock.getInstance().getGMTTime() + cdi, vo.id));
                     }
                 }

@@ -635,7 +635,7 @@ public class Service
         {
             var strList = System.Text.RegularExpressions.Regex.Split(str, R.colon);
             int num = 0;
-            try { num = int.Parse(strList[1].ToString().Trim()); }
+            try { num = int.Parse(strList[1].Trim()); }
             catch (Exception e) { Logcat.Log(e); }
             Logcat.Log(num);
             switch (strList[0])
@@ -1071,8 +1071,8 @@ public class Service
         int batterMultiplier = 1;
         su_temData.setIsBatter(true);
         task_tasknShow(ref cbc, "operationalTasks", "batterTotal");
-        bool resetBatter = su_temData.isBatter();
-        if (resetBatter)
+        bool comboContinues = su_temData.isBatter();
+        if (comboContinues)
         {
             su_temData.setBatter(1);
             batterMultiplier *= 2;
@@ -2078,8 +2078,8 @@ public class Service
 
     public void useItem_DJ24(ref Vo_CallBackChange cbc)
     {
-        var aa = su_item.getFirstChargeReward();
-        foreach (var vo in aa)
+        var rewards = su_item.getFirstChargeReward();
+        foreach (var vo in rewards)
         {
             if (vo.rwObjId.Contains("DJ_"))
             {
@@ -2553,12 +2553,12 @@ public class Service
                                         return;
                                     }else if (voIR.crList != null && voIR.crList.Count > 0)
                                     {
-                                        foreach (var ccc in voIR.crList)
+                                        foreach (var crVo in voIR.crList)
                                         {
-                                            if (ccc.objectId != null && ccc.objectId.Length > 0) {
-                                                if (ccc.objectId.Equals("DJ_12") && ccc.count < 2)
+                                            if (crVo.objectId != null && crVo.objectId.Length > 0) {
+                                                if (crVo.objectId.Equals("DJ_12") && crVo.count < 2)
                                                 {
-                                                    ccc.objectId = "DJ_7";
+                                                    crVo.objectId = "DJ_7";
                                                     road_dj12ToDj7 = false;
                                                     return;
                                                 }
@@ -2961,8 +2961,8 @@ public class Service
             dailyShare.sign();
             if (dailyShare.todayAwardsSurplusAwards() > 0)
             {
-                int vip = dailyShare.todayAwardsSurplusAwards();
-                Vo_ShareReward voSR = su_shareReward.getShareReward(vip);
+                int shareAwardsLeft = dailyShare.todayAwardsSurplusAwards();
+                Vo_ShareReward voSR = su_shareReward.getShareReward(shareAwardsLeft);
                 if (voSR != null) { cbc.vo_ShareReward = voSR; }
             }
         }
@@ -3001,8 +3001,8 @@ public class Service
         dailyShare.sign();
         if (dailyShare.todayAwardsSurplusAwards() > 0)
         {
-            int vip = dailyShare.todayAwardsSurplusAwards();
-            Vo_ShareReward voSR = su_shareReward.getShareReward(vip);
+            int shareAwardsLeft = dailyShare.todayAwardsSurplusAwards();
+            Vo_ShareReward voSR = su_shareReward.getShareReward(shareAwardsLeft);
             if (voSR != null)
             {
                 if (voSR.sr_ItemId.Equals("DJ_12"))
@@ -3313,8 +3313,8 @@ public class Service
                 string vid = lowR[index];
                 su_vehicle.setExperienceNum(vid, 1, false);
                 su_sgd.setPumpedVID(vid);
-                string currR = su_vehicle.getCurrId();
-                if (currR != null && currR.Length > 0) { su_sgd.setOriginalVID(currR); }
+                string currVId = su_vehicle.getCurrId();
+                if (currVId != null && currVId.Length > 0) { su_sgd.setOriginalVID(currVId); }
                 su_vehicle.changeVehicle(vid, false);
             }
             else
@@ -4443,8 +4443,7 @@ public class Service
             if (vo.rwObjId.Equals("R_16") && su_role.getPlayerEntyRole(vo.rwObjId).unlock)
             {
                 vo.rwUnlock = false;
-                Vo_Reward vv = vo;
-                vors.Remove(vv);
+                vors.Remove(vo);
                 break;
             }
         }
@@ -4493,12 +4492,12 @@ public class Service
                         }
                         else // case 2:固定角色
                         {
-                            Vo_Role vov = Factory_Role.instance.getRole(vor.rwObjId);
-                            if (vov != null && !su_role.getPlayerEntyRole(vov.roleId).unlock)
+                            Vo_Role voR = Factory_Role.instance.getRole(vor.rwObjId);
+                            if (voR != null && !su_role.getPlayerEntyRole(voR.roleId).unlock)
                             {
-                                su_role.unlockRole(vov.roleId);
+                                su_role.unlockRole(voR.roleId);
                                 su_taskN.t_try2Done_ROrVOwn(false);
-                                cbc.vipRewardList.Add(new Vo_Reward(vov.roleId, vor.rwCount, vor.rwUnlock));
+                                cbc.vipRewardList.Add(new Vo_Reward(voR.roleId, vor.rwCount, vor.rwUnlock));
                             }
                         }
                     }
@@ -4861,11 +4860,11 @@ public class Service
     /// </summary>
     private void v_changeV()
     {
-        string currVIdText = su_sgd.getOriginalVID();
-        if (currVIdText != null)
+        string originalVId = su_sgd.getOriginalVID();
+        if (originalVId != null)
         {
-            Vo_EntyVehicles voev = su_vehicle.getPlayerVoEV(currVIdText);
-            if (voev != null && voev.isCanUse()) { su_vehicle.changeVehicle(currVIdText, false); }
+            Vo_EntyVehicles voev = su_vehicle.getPlayerVoEV(originalVId);
+            if (voev != null && voev.isCanUse()) { su_vehicle.changeVehicle(originalVId, false); }
             else { setCanUseV(); }
         }
         else { setCanUseV(); }

@@ -92,9 +92,9 @@ public class CWaittingReviveWindow : CWindow
 
         lb_money.text = String.Format(tx, vo_cl.perseveranceGold.ToString());
 
-        bool ischeck = cbc.result.times_perseverance <= 0 ? true : false;
+        bool canPersevere = cbc.result.times_perseverance <= 0 ? true : false;
 
-        setButtonState(m_Btns[0].gameObject, ischeck);
+        setButtonState(m_Btns[0].gameObject, canPersevere);
 
         Vo_Resurrection vo_r = Service.instance.f_getResurrection(cbc.result.times_resurrection + 1);
         
@@ -104,8 +104,8 @@ public class CWaittingReviveWindow : CWindow
         }
         
 
-        bool ischecks = Control_TemData.isResurrectionMax();
-        setButtonState(m_Btns[1].gameObject, !ischecks);
+        bool resurrectionMaxed = Control_TemData.isResurrectionMax();
+        setButtonState(m_Btns[1].gameObject, !resurrectionMaxed);
     }
 
     private void startCountDown(int initCount) {

@@ -176,12 +176,12 @@ public class ServiceUnit_Item : ServiceUnit_Base
 			roundCrNum.Add(100-totalRoundCrNum);
 		}
 		
-		int flag = DevTools.getObjByOdds(roundCrNum);
+		int drawnIndex = DevTools.getObjByOdds(roundCrNum);
 		roundCrNum=null;
 		
 		Vo_ChestReward cr;
-		if ( flag < cr_origin.Count) {
-			cr=cr_origin[flag].cloneVo();
+		if ( drawnIndex < cr_origin.Count) {
+			cr=cr_origin[drawnIndex].cloneVo();
 		}else{
 			cr=null;
 		}
@@ -204,12 +204,12 @@ public class ServiceUnit_Item : ServiceUnit_Base
 			roundCrNum.Add(100-totalRoundCrNum);
 		}
 		
-		int flag = DevTools.getObjByOdds(roundCrNum);
+		int drawnIndex = DevTools.getObjByOdds(roundCrNum);
 		roundCrNum=null;
 		
 		Vo_GoddessChest cr;
-		if ( flag < cr_origin.Count) {
-			cr=cr_origin[flag].cloneVo();
+		if ( drawnIndex < cr_origin.Count) {
+			cr=cr_origin[drawnIndex].cloneVo();
 		}else{
 			cr=null;
 		}

@@ -166,11 +166,11 @@ public class ServiceUnit_Vehicle : ServiceUnit_Base {
 	///---为新手提供获取一个非隐藏的随机载具的获取接口
 	public string getVId_NH() {
 		List<Vo_Vehicles> vols = Factory_Vehicles.instance.getVehicles();
-		int index = vols.Count;
+		int count = vols.Count;
 		
 		bool isRand = true;
 		while(isRand) {
-			int ridx = RamdonFactory.instance().getRandom(0, index);
+			int ridx = RamdonFactory.instance().getRandom(0, count);
 			
 			Vo_Vehicles vol = vols[ridx];
 			if(!vol.hide) {

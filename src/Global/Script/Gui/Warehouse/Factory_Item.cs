@@ -28,8 +28,8 @@ public class Factory_Item : Factory_Base {
 		string content = DevTools.readFileXml(assetBundle, "items");
 		items_all = (List<Vo_Item>)DevTools.Deserialize (content, typeof(List<Vo_Item>));
 		
-		foreach (var vo_barrier in items_all) {
-			hashTable.Add(vo_barrier.id,vo_barrier);
+		foreach (var vo_item in items_all) {
+			hashTable.Add(vo_item.id,vo_item);
 		}
 	}
 	public List<Vo_Item> getItems(){

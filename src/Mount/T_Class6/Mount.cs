@@ -194,7 +194,7 @@ public class Mount : MonoBehaviour
 	{
 		if (player.characterController.isGrounded)
 		{
-			dodgeInfo = ((direction != 0) ? GetRandomAnimationInfo(mountAnimations.dodgeRight) : GetRandomAnimationInfo(mountAnimations.dodgeLeft));
+			dodgeInfo = ((direction != OnChangeTrackDirection.Left) ? GetRandomAnimationInfo(mountAnimations.dodgeRight) : GetRandomAnimationInfo(mountAnimations.dodgeLeft));
 			if ((bool)dodgeInfo.clip)
 			{
 				if (mountAnimation.IsPlaying(dodgeInfo.clip.name))

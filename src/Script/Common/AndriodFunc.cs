@@ -12,18 +12,18 @@ public class AndriodFunc {
     }
 
     public static T call<T>(string funcName, params object[] os) {
-        T benifit = default(T);
+        T result = default(T);
         try {
             if (!isEditor && !string.IsNullOrEmpty(activityName)) {
                 using (AndroidJavaClass clazz = new AndroidJavaClass(activityName)) {
                     using (AndroidJavaObject obj = clazz.GetStatic<AndroidJavaObject>(objName)) {
-                        benifit = obj.Call<T>(funcName, os);
+                        result = obj.Call<T>(funcName, os);
                     }
                 }
             }
         } catch (Exception) {
         }
-        return benifit;
+        return result;
     }
 
 

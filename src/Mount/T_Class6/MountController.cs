@@ -107,24 +107,24 @@ public class MountController : MonoBehaviour
 		{
 			return;
 		}
-		Transform transform = PlayerModifier.Instance.FXSpawnPoint;
-		if (transform == null)
+		Transform effectPoint = PlayerModifier.Instance.FXSpawnPoint;
+		if (effectPoint == null)
 		{
-			transform = player.transform;
+			effectPoint = player.transform;
 		}
-		EffectController.Instance.ShowUseItemEffect(transform);
+		EffectController.Instance.ShowUseItemEffect(effectPoint);
 		curMountModel = CModelManager.instance.GetModel(mountId, mountParent.gameObject).transform;
 		if ((bool)curMountModel)
 		{
-			Mount component = curMountModel.GetComponent<Mount>();
-			if ((bool)component)
+			Mount mount = curMountModel.GetComponent<Mount>();
+			if ((bool)mount)
 			{
 				if (PlayerModifier.Instance != null && PlayerModifier.Instance.CurModel != null)
 				{
-					PlayerAnimation component2 = PlayerModifier.Instance.CurModel.GetComponent<PlayerAnimation>();
-					component.InitializeAnimations(component2);
+					PlayerAnimation playerAnimation = PlayerModifier.Instance.CurModel.GetComponent<PlayerAnimation>();
+					mount.InitializeAnimations(playerAnimation);
 				}
-				component.BindPlayerToMountPoint();
+				mount.BindPlayerToMountPoint();
 				isRidingMount = true;
 				player.NotifyOnRun();
 			}
@@ -136,15 +136,15 @@ public class MountController : MonoBehaviour
 	{
 		if ((bool)curMountModel)
 		{
-			Mount component = curMountModel.GetComponent<Mount>();
-			if ((bool)component)
+			Mount mount = curMountModel.GetComponent<Mount>();
+			if ((bool)mount)
 			{
 				if (PlayerModifier.Instance != null && PlayerModifier.Instance.CurModel != null)
 				{
-					PlayerAnimation component2 = PlayerModifier.Instance.CurModel.GetComponent<PlayerAnimation>();
-					component.UnInitializeAnimations(component2);
+					PlayerAnimation playerAnimation = PlayerModifier.Instance.CurModel.GetComponent<PlayerAnimation>();
+					mount.UnInitializeAnimations(playerAnimation);
 				}
-				component.UnbindPlayerFromMount();
+				mount.UnbindPlayerFromMount();
 			}
 			curMountModel.gameObject.SetActive(false);
 			UnityEngine.Object.Destroy(curMountModel.gameObject);

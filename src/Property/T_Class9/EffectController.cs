@@ -57,10 +57,10 @@ public class EffectController : MonoBehaviour
 
 	public void ShowBarrierBeHittedEffect(Vector3 position)
 	{
-		GameObject gameObject = Spawn(barrierBeHittedEffect, null, lifeTime);
-		if ((bool)gameObject)
+		GameObject effect = Spawn(barrierBeHittedEffect, null, lifeTime);
+		if ((bool)effect)
 		{
-			gameObject.transform.position = position;
+			effect.transform.position = position;
 		}
 	}
 
@@ -81,17 +81,17 @@ public class EffectController : MonoBehaviour
 		{
 			return null;
 		}
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(prefab);
+		GameObject effect = (GameObject)UnityEngine.Object.Instantiate(prefab);
 		if (parent != null)
 		{
-			gameObject.transform.parent = parent;
-			gameObject.transform.localPosition = Vector3.zero;
+			effect.transform.parent = parent;
+			effect.transform.localPosition = Vector3.zero;
 		}
-		gameObject.SetActive(true);
+		effect.SetActive(true);
 		if (time > 0f)
 		{
-			UnityEngine.Object.Destroy(gameObject, time);
+			UnityEngine.Object.Destroy(effect, time);
 		}
-		return gameObject;
+		return effect;
 	}
 }

@@ -46,12 +46,12 @@ public class PropertyController : MonoBehaviour
 	{
 		if (itemEffect.id != "DJ_12")
 		{
-			Transform transform = PlayerModifier.Instance.FXSpawnPoint;
-			if (transform == null)
+			Transform effectPoint = PlayerModifier.Instance.FXSpawnPoint;
+			if (effectPoint == null)
 			{
-				transform = CPlayer.Instance.transform;
+				effectPoint = CPlayer.Instance.transform;
 			}
-			EffectController.Instance.ShowUseItemEffect(transform);
+			EffectController.Instance.ShowUseItemEffect(effectPoint);
 			switch (itemEffect.id)
 			{
 			case "DJ_1":

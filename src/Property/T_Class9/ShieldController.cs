@@ -62,11 +62,11 @@ public class ShieldController : MonoBehaviour
 		if (!(shieldEffect == null) && !(spawnPoint == null))
 		{
 			HideShield();
-			GameObject gameObject = UnityEngine.Object.Instantiate(shieldEffect, spawnPoint.position, Quaternion.identity) as GameObject;
-			if ((bool)gameObject)
+			GameObject shield = UnityEngine.Object.Instantiate(shieldEffect, spawnPoint.position, Quaternion.identity) as GameObject;
+			if ((bool)shield)
 			{
-				gameObject.transform.parent = spawnPoint;
-				curShieldModel = gameObject;
+				shield.transform.parent = spawnPoint;
+				curShieldModel = shield;
 			}
 		}
 	}

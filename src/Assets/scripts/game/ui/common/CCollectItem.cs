@@ -19,7 +19,7 @@ public class CCollectItem : MonoBehaviour
     private Hashtable ownItemsH;
 
     public Transform m_SelectedImg;
-    private string count = "{0}/{1}";
+    private string countFormat = "{0}/{1}";
 
     // Use this for initialization
     private void Start()
@@ -99,7 +99,7 @@ public class CCollectItem : MonoBehaviour
             Vo_EntyItem entyItem = list[i];
             Transform tr = itemIconList[i].transform;
             int ownCount = ownItemsH.ContainsKey(entyItem.itemId) ? (ownItemsH[entyItem.itemId] as Vo_EntyItem).count : 0;
-            tr.transform.FindChild("number").GetComponent<UILabel>().text = string.Format(count, ownCount, entyItem.count);
+            tr.transform.FindChild("number").GetComponent<UILabel>().text = string.Format(countFormat, ownCount, entyItem.count);
 
             tr.transform.FindChild("Sprite(item)").GetComponent<UISprite>().spriteName = entyItem.itemId;
         }

@@ -48,17 +48,17 @@ public class CRoleLvView : MonoBehaviour
         m_RoleName2.text = vBaseInfo.name;
 
 
-        bool isMax = erVo.unlock;
-        weiMai.SetActive(!isMax);
-        yiMai.SetActive(isMax);
-        maxLevel.gameObject.SetActive(!isMax);
-        if (!isMax)
+        bool isOwned = erVo.unlock;
+        weiMai.SetActive(!isOwned);
+        yiMai.SetActive(isOwned);
+        maxLevel.gameObject.SetActive(!isOwned);
+        if (!isOwned)
         {
             maxLevel.SetText(string.Format(StrLoader.instance.getString("RoleInfo_S11_1"), vBaseInfo.levelMax.ToString()));
         }
 
-        curLevel.gameObject.SetActive(isMax);
-        if (isMax)
+        curLevel.gameObject.SetActive(isOwned);
+        if (isOwned)
         {
             slider_level.sliderValue = (float)erVo.level / vBaseInfo.levelMax;
             lb_Level.text = string.Format("{0}/{1}", erVo.level, vBaseInfo.levelMax);
@@ -114,8 +114,8 @@ public class CRoleLvView : MonoBehaviour
 
         beiDongSkillName.text = passiveIdJie;
         bool towSkill = vBaseInfo.activeSkills && isPassive;
-        bool noSkill = !towSkill && (vBaseInfo.activeSkills || isPassive);
-        oneSkill.SetActive(noSkill);
+        bool hasOneSkill = !towSkill && (vBaseInfo.activeSkills || isPassive);
+        oneSkill.SetActive(hasOneSkill);
         twoSkill.SetActive(towSkill);
 
         Color coColor = (vBaseInfo.psDes != null && erVo.level < 25) ? color : Color.white;

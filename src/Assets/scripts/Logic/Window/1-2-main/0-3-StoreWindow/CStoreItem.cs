@@ -150,13 +150,13 @@ public class CStoreItem : MonoBehaviour
         {
             case 0:
                 //现金
-                bool checkZero = !(Service.instance.p_getPlayerBasic().voPlayerInfo.times_pay == 0);
+                bool hasPaidBefore = !(Service.instance.p_getPlayerBasic().voPlayerInfo.times_pay == 0);
                 //如果是第一次充值
-                if (!checkZero && vo.firstPayGiftCount > 0)
+                if (!hasPaidBefore && vo.firstPayGiftCount > 0)
                 {
                     firstPay.gameObject.SetActive(true);
-                    Beh_FillText4NGUI_Local needZ = firstPay.GetComponent<Beh_FillText4NGUI_Local>();
-                    if (needZ == null)
+                    Beh_FillText4NGUI_Local fillText = firstPay.GetComponent<Beh_FillText4NGUI_Local>();
+                    if (fillText == null)
                     {
                         firstPay.gameObject.AddComponent<Beh_FillText4NGUI_Local>();
                     }

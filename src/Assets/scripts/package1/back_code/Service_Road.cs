@@ -215,9 +215,7 @@ public class Service_Road {
                 {
                     if(null != _v && null != _v.objectId && _v.objectId.Trim().Length > 0 && !_v.objectId.Contains("DJ_"))
                     {
-                        Vo_Road nvorT = _v;
-
-                        returnL.Add(nvorT);
+                        returnL.Add(_v);
                     }
                 }
 

@@ -88,9 +88,9 @@ public class CRoleInfoWindow : CWindow
         ClearItemList();
 
         List<Vo_Role> allRoles = m_VoInfo.roles;
-        foreach (Vo_Role ug in allRoles)
+        foreach (Vo_Role role in allRoles)
         {
-            Vo_EntyRole er = (Vo_EntyRole)m_VoInfo.voPlayerInfo.ownRolesH[ug.roleId];
+            Vo_EntyRole er = (Vo_EntyRole)m_VoInfo.voPlayerInfo.ownRolesH[role.roleId];
 
             if (er.canShow())
             {

@@ -465,7 +465,7 @@ public class COpenBoxWindow : CWindow
 			go.transform.localPosition = icon_Star.transform.localPosition;
 			go.GetComponent<UISprite>().MakePixelPerfect();
 			//自转
-			Spin spin = go.AddComponent<Spin>() as Spin;
+			Spin spin = go.AddComponent<Spin>();
 			spin.rotationsPerSecond = new Vector3(0, 2, 0);
 			//移动
 			TweenPosition tp = go.AddComponent<TweenPosition>();

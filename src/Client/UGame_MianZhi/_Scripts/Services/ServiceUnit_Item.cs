@@ -49,7 +49,6 @@ public class ServiceUnit_Item : ServiceUnit_Base
 	//使用或出售道具
 	public bool useOrSellItem (string itemXID, int count,bool save)
 	{	
-		string itemXID_=itemXID;
 		if (count > 0) {			
 			foreach (Vo_EntyItem item in player.ownItems) {
 				if (item.itemId.Equals (itemXID)) {
@@ -68,7 +67,7 @@ public class ServiceUnit_Item : ServiceUnit_Base
 							 */
 							TG_Analysisor_android.td_OnUse(itemXID, count);
 							//靛青活动埋点
-							UActivity.tryDoActivity_ACT3(itemXID_,count);
+							UActivity.tryDoActivity_ACT3(itemXID,count);
 						}
 
 						if(save){

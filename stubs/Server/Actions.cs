@@ -42,23 +42,23 @@ namespace GameServerStandIn
 			{
 				switch (action)
 				{
-					case "Top_Submit.action": return Z(Submit(Read<Top>(body)));
-					case "Top_GetTopInfo.action": return Z(GetTops(Read<RpGetTops>(body)));
+					case "Top_Submit.action": return Deflated(Submit(Read<Top>(body)));
+					case "Top_GetTopInfo.action": return Deflated(GetTops(Read<RpGetTops>(body)));
 					case "Top_GetHistoryRecord.action":
 						string form = Encoding.UTF8.GetString(body);
 						NameValueCollection f = HttpUtility.ParseQueryString(form.Contains("form-data;") ? "" : form);
 						foreach (Match m in Regex.Matches(form, "name=\"([^\"]+)\"[^\\n]*\\n(?:[^\\r\\n]+\\r?\\n)*\\r?\\n([^\\r\\n]*)")) f[m.Groups[1].Value] = m.Groups[2].Value;
-						return Z(AimInfo(f["playerId"] ?? q["playerId"], f["topId"] ?? q["topId"], f["requestCode"] ?? q["requestCode"]));
-					case "Top_GetOnlineNum.action": return T(Online(q["topId"]).ToString());
-					case "Top_FriendsNum.action": Seen(q["playerId"]); return T(Friends(q["playerId"]).Count.ToString());
-					case "Top_RandomName.action": return T(JsonConvert.SerializeObject(RandomNames(int.Parse(q["count"] ?? "5"), q["sn"])));
-					case "Award_getRequestCode.action": return T(NewCode());
-					case "Award_recevePhonNum.action": return T(Phone(q["code"], q["photoNum"]));
-					case "PublicChatOnlyGetMess.action": return Z(PublicGet(Read<ChatFromClient>(body)));
-					case "PublicChatSendMessage.action": return Z(PublicSend(Read<ChatFromClient>(body)));
-					case "PrivateChatgetBoardList.action": return Z(BoardList(Read<MessageFromClient>(body)));
-					case "PrivateChatSendMessage.action": return Z(PrivateSend(Read<MessageFromClient>(body)));
-					case "PriveteMessDetailsDirect.action": return Z(PrivateDetails(Read<MessageFromClient>(body)));
+						return Deflated(AimInfo(f["playerId"] ?? q["playerId"], f["topId"] ?? q["topId"], f["requestCode"] ?? q["requestCode"]));
+					case "Top_GetOnlineNum.action": return Utf8(Online(q["topId"]).ToString());
+					case "Top_FriendsNum.action": Seen(q["playerId"]); return Utf8(Friends(q["playerId"]).Count.ToString());
+					case "Top_RandomName.action": return Utf8(JsonConvert.SerializeObject(RandomNames(int.Parse(q["count"] ?? "5"), q["sn"])));
+					case "Award_getRequestCode.action": return Utf8(NewCode());
+					case "Award_recevePhonNum.action": return Utf8(Phone(q["code"], q["photoNum"]));
+					case "PublicChatOnlyGetMess.action": return Deflated(PublicGet(Read<ChatFromClient>(body)));
+					case "PublicChatSendMessage.action": return Deflated(PublicSend(Read<ChatFromClient>(body)));
+					case "PrivateChatgetBoardList.action": return Deflated(BoardList(Read<MessageFromClient>(body)));
+					case "PrivateChatSendMessage.action": return Deflated(PrivateSend(Read<MessageFromClient>(body)));
+					case "PriveteMessDetailsDirect.action": return Deflated(PrivateDetails(Read<MessageFromClient>(body)));
 				}
 				return null;
 			}
@@ -80,7 +80,7 @@ namespace GameServerStandIn
 			return t;
 		}
 
-		static byte[] Z(object o)
+		static byte[] Deflated(object o)
 		{
 			byte[] b = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(o, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }));
 			MemoryStream ms = new MemoryStream();
@@ -92,18 +92,18 @@ namespace GameServerStandIn
 			return ms.ToArray();
 		}
 
-		static byte[] T(string s) { return Encoding.UTF8.GetBytes(s); }
+		static byte[] Utf8(string s) { return Encoding.UTF8.GetBytes(s); }
 
 		static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
 
-		static Profile P(string id)
+		static Profile ProfileOf(string id)
 		{
 			Profile p;
 			if (!players.TryGetValue(id ?? "", out p)) players[id ?? ""] = p = new Profile();
 			return p;
 		}
 
-		static void Seen(string id) { if (!string.IsNullOrEmpty(id)) P(id).seen = Now(); }
+		static void Seen(string id) { if (!string.IsNullOrEmpty(id)) ProfileOf(id).seen = Now(); }
 
 		// The week starts on Monday 00:00 (local time): scores count for this week, last week's are kept apart.
 		static long WeekStart(int weeksBack)
@@ -124,7 +124,7 @@ namespace GameServerStandIn
 		// A player's row on a board: the best score of the runs, with the latest name, gender, icon and position.
 		static Top Best(IEnumerable<Top> runs)
 		{
-			Profile p = P(runs.First().playerId);
+			Profile p = ProfileOf(runs.First().playerId);
 			Top last = runs.Last(), r = runs.OrderByDescending(t => t.score).First().At(0);
 			r.playerName = p.name; r.male = p.male; r.icon = p.icon; r.x = last.x; r.y = last.y;
 			return r;
@@ -151,7 +151,7 @@ namespace GameServerStandIn
 		static RrSubmited Submit(Top t)
 		{
 			if (string.IsNullOrEmpty(t.playerId) || string.IsNullOrEmpty(t.topID)) throw new Refused("no player or stage");
-			Profile p = P(t.playerId);
+			Profile p = ProfileOf(t.playerId);
 			p.seen = Now();
 			p.name = t.playerName ?? p.name;
 			p.male = t.male ?? p.male;

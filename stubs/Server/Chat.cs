@@ -20,7 +20,7 @@ namespace GameServerStandIn
 		static ListData<ChatInfo> PublicSend(ChatFromClient c)
 		{
 			if (string.IsNullOrEmpty(c.playerId) || string.IsNullOrWhiteSpace(c.content)) throw new Refused("empty message");
-			Profile p = P(c.playerId);
+			Profile p = ProfileOf(c.playerId);
 			p.name = c.playerName ?? p.name;
 			p.vip = c.vip ?? p.vip;
 			chat.Add(new ChatInfo { nowTime = Now(), playerId = c.playerId, playerName = p.name, content = c.content, vip = p.vip });
@@ -39,7 +39,7 @@ namespace GameServerStandIn
 				listData = pms.Where(x => x.from == me || x.to == me).GroupBy(x => x.from == me ? x.to : x.from).Select(g =>
 				{
 					PrivateMess last = g.Last();
-					Profile o = P(g.Key);
+					Profile o = ProfileOf(g.Key);
 					return new BoardInfo
 					{
 						MessageboardId = BoardId(me, g.Key), senderId = g.Key, senderName = o.name, senderIco = o.icon, male = o.male,
@@ -69,7 +69,7 @@ namespace GameServerStandIn
 			return new MessageDetails
 			{
 				responseId = other, MessageboardId = BoardId(me ?? "", other ?? ""),
-				listData = l.Select(x => new MessageInfo { who = x.from, name = P(x.from).name, ico = P(x.from).icon, male = P(x.from).male, content = x.content, messTime = x.time }).ToList()
+				listData = l.Select(x => new MessageInfo { who = x.from, name = ProfileOf(x.from).name, ico = ProfileOf(x.from).icon, male = ProfileOf(x.from).male, content = x.content, messTime = x.time }).ToList()
 			};
 		}
 	}

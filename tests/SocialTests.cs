@@ -8,7 +8,7 @@ public class SocialTests
 	const string Settings = "CFriendsTopListWindow/StageView/Stages/StageGrid(Clone)#0/m_SettingBtn";
 
 	static void Click(string path) => GameBoot.Click(path, 2);
-	static Vo_Player Pay => Service.instance.serviceArchive.getPayer();
+	static Vo_Player SavedPlayer => Service.instance.serviceArchive.getPayer();
 	static int Gold => PlayerInfo.gold;
 	static void SocialAnswers(string method, string arg) { GameObject.Find("Social_OSCB_Impl").SendMessage(method, arg); GameBoot.Run("wait 1"); }
 
@@ -46,12 +46,12 @@ public class SocialTests
 		Assert.Equal("x100", view.txt_share_2.text);
 		int gold = Gold;
 		Click("CGameOverWindow/BTN_7");
-		Assert.Equal(1, Pay.times_share);
+		Assert.Equal(1, SavedPlayer.times_share);
 		Assert.Equal(gold + 100, Gold);
 		Assert.True(view.share_panelB.gameObject.activeSelf); // no share reward left today
 
 		Click("CGameOverWindow/BTN_8");
-		Assert.Equal(2, Pay.times_share);
+		Assert.Equal(2, SavedPlayer.times_share);
 		Assert.Equal(gold + 100, Gold);
 	}
 
@@ -94,14 +94,14 @@ public class SocialTests
 		Assert.Equal("DJ_13", set.m_Rwdwb.m_Sprite.spriteName);
 
 		Click("CSettingWindow/BTN_2");
-		Assert.Equal(0, Pay.times_binding);
+		Assert.Equal(0, SavedPlayer.times_binding);
 		int gems = Gems;
 		SocialAnswers("loginDone", "SOCIALTYPE_WEIBO");
 		Assert.Equal(gems + 10, Gems);
-		Assert.Equal(1, Pay.times_share); // the sign-in shares at once
+		Assert.Equal(1, SavedPlayer.times_share); // the sign-in shares at once
 		Assert.Equal(Gems.ToString(), ((CTopRightWindow)CWindowManager.GetWindow(ENUMWINDOWID.Win_TopRight)).m_JxLabel.text);
 		SocialAnswers("loginDone", "SOCIALTYPE_WEIBO");
 		Assert.Equal(gems + 10, Gems);
-		Assert.Equal(2, Pay.times_binding);
+		Assert.Equal(2, SavedPlayer.times_binding);
 	}
 }

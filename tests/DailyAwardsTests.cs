@@ -6,7 +6,7 @@ using Xunit;
 // Daily sign-in (IDailyAwards) as GameDoor sets it up and Service's da_* calls use it; table DailyAwards.json = 1,1,2,2,3,3,3.
 public class DailyAwardsTests
 {
-	static readonly string Dir = Path.Combine(Path.GetTempPath(), "tests311_daily");
+	static readonly string Dir = Path.Combine(Path.GetTempPath(), "game_tests_daily");
 	Service s;
 
 	public DailyAwardsTests()

@@ -8,7 +8,7 @@ using Xunit;
 // Lua_RALLEZO and LuaFactory_Base.export2DataPath, driven by tests/data/config.lua and stage.lua.
 public class LuaTests
 {
-	static readonly string Dir = Path.Combine(Path.GetTempPath(), "tests311_lua");
+	static readonly string Dir = Path.Combine(Path.GetTempPath(), "game_tests_lua");
 	static string data(string f) { return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", f)); }
 
 	public class Settings { public int speed; public float ratio; public string title; public bool open; public int[] lanes; public int lives = 3; }
@@ -68,7 +68,7 @@ public class LuaTests
 // Achievement4Local_Impl: the default from the "Achievement" asset, kept in <device id>.ach.
 public class AchievementTests
 {
-	static readonly string Dir = Path.Combine(Path.GetTempPath(), "tests311_ach");
+	static readonly string Dir = Path.Combine(Path.GetTempPath(), "game_tests_ach");
 	const string Default = "[{\"id\":1,\"name\":\"First run\",\"param\":{},\"isUnlock\":false},{\"id\":2,\"name\":\"Rider\",\"isUnlock\":false,\"isHide\":true}]";
 	AssetBundleRes res = SharedClassesTests.Bundle("Achievement.json", Default);
 	string file;

@@ -10,7 +10,7 @@ using Xunit;
 // DevTools as the game uses it: a Vo's cloneVo, the Factory_* table read, the goddess chest's weighted pick.
 public class SharedClassesTests
 {
-	static readonly string Dir = Path.Combine(Path.GetTempPath(), "tests311_shared");
+	static readonly string Dir = Path.Combine(Path.GetTempPath(), "game_tests_shared");
 
 	const string GoddessChests = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ArrayOfVo_GoddessChest>"
 		+ "<Vo_GoddessChest><id>GC_A</id><itemId>DJ_8</itemId><count>3</count><probability>0.3</probability></Vo_GoddessChest>"

@@ -296,29 +296,13 @@ public class Lua_RALLEZO
 
     public int getInt(string luaParametricName, int defaultValue)
     {
-        try
-        {
-            double data = lua.GetNumber(luaParametricName);
-            return (int)data;
-        }
-        catch (Exception)
-        {
-            return defaultValue;
-        }
+        return (int)getDouble(luaParametricName, defaultValue);
     }
 
 
     public float getFloat(string luaParametricName, float defaultValue)
     {
-        try
-        {
-            double data = lua.GetNumber(luaParametricName);
-            return (float)data;
-        }
-        catch (Exception)
-        {
-            return defaultValue;
-        }
+        return (float)getDouble(luaParametricName, defaultValue);
     }
 
     public Hashtable getTable(string luaParametricName)

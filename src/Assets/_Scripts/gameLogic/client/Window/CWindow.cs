@@ -100,11 +100,6 @@ public abstract class CWindow : MonoBehaviour
 
             DisableChildrenWindow();
 
-            if (null == m_AnimOnOpen)
-            {
-                InactiveWindow();
-            }
-
             if (null != m_AnimOnOpen)
             {
                 // 播放动画
@@ -112,6 +107,7 @@ public abstract class CWindow : MonoBehaviour
             }
             else
             {
+                InactiveWindow();
                 CallBackAnim();
             }
 

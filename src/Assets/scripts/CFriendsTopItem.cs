@@ -91,9 +91,9 @@ public class CFriendsTopItem : MonoBehaviour {
                     stars[i].SetActive(false);
                 }
             }
+            int index=reflushIndex();
+            reflushColor(index);
         }
-        int index=reflushIndex();
-        reflushColor(index);
 
     }
 
